@@ -1,0 +1,11 @@
+using System.Collections;
+
+public class ComLobbyDTO : IComDTO
+{
+    /// <summary>
+    /// Message has no payload to read.
+    /// </summary>
+    public void Update(ArrayList arrayList)
+    {
+    }
+}

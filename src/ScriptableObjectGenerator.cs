@@ -1,0 +1,13 @@
+using UnityEditor;
+using UnityEngine;
+using Logger;
+
+public class ScriptableObjectGenerator
+{
+    /// <summary>
+    /// Does nothing and creates no asset.
+    /// </summary>
+    public static void CreateAsset<T>(string path) where T : ScriptableObject
+    {
+    }
+}

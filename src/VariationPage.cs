@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Page container typed for variation cells.
+/// </summary>
+public class VariationPage : AwsomePageContainer<CharacterRegularCell, CharacterDTO>
+{
+}
