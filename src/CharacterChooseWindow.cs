@@ -271,7 +271,7 @@ public class CharacterChooseWindow : MonoBehaviour
     /// </summary>
     void OnModelSelected(string modelName)
     {
-        GameData.characterData.RequestAvatar(OnModelsRequestReceived, modelName, null);
+        GameData.characterData.RequestAvatar(OnModelsRequestReceived, modelName, default);
     }
 
     /// <summary>

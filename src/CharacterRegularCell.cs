@@ -42,7 +42,7 @@ public class CharacterRegularCell : AwsomeScrollViewCell<CharacterDTO>,IPointerC
         m_data = itemData;
 
         // Both secret and to-buy variations show the blocker.
-        locked =  itemData.charatcerStatus == CharacterDTO.CharacterStatus.ToSecret || itemData.charatcerStatus == CharacterDTO.CharacterStatus.ToBuy;
+        locked =  itemData.charatcerStatus == CharacterDTO.CharacterStatus.Locked || itemData.charatcerStatus == CharacterDTO.CharacterStatus.ToBuy;
 
         if (m_image != null)
         {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Werewolf.StatusIndicators;
 using Werewolf.StatusIndicators.Components;
-using Logger;
 
 /// <summary>
 /// A round ground marker. It fills by progress and collects colliders within range at roughly the
@@ -43,7 +42,7 @@ public class CircleSplatTelegraph : SplatTelegraph
     {
         set
         {
-            Logger.Logger.Log(value);
+            Logger.Log(value);
             range = value.range;
         }
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SettingsDataModel;
 
 public class GraphicsManager : Singleton<GraphicsManager>
 {    

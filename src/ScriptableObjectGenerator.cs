@@ -1,6 +1,5 @@
 using UnityEditor;
 using UnityEngine;
-using Logger;
 
 public class ScriptableObjectGenerator
 {

@@ -7,7 +7,6 @@
 
 using UnityEngine;
 using System.Collections;
-using Logger;
 using Werewolf.StatusIndicators.Components;
 
 public class ServerConfig : MonoBehaviour
@@ -73,7 +72,7 @@ public class ServerConfig : MonoBehaviour
     {
         if (!Config.ContainsKey(_this.Serv))
         {
-            Logger.Logger.LogError("BRAK SERVER CONFIGA");
+            Logger.LogError("BRAK SERVER CONFIGA");
         }
         return (ServerSettings)Config[_this.Serv];
     }

@@ -44,6 +44,7 @@ public abstract class SplatTelegraph : MonoBehaviour, IComparer<Collider>
 
     private Projector[] _projectors;
     protected int foundLength;
+    protected const int groundAndUnits = UnityConstants.Layers.GroundMask | UnityConstants.Layers.PlayerMask | UnityConstants.Layers.NPCMask | UnityConstants.Layers.NPCFriendMask;
 
     protected int nextInRange;
 

@@ -129,15 +129,15 @@ public class UICardSelectionManager : MonoBehaviour
 	{
 		if (value)
 		{
-			AwsomeRewiredManager.Instance.Bind(BindingPair.UI_NavigateSubmit, onPress: OnAction1ButtonPress);
-			AwsomeRewiredManager.Instance.Bind(BindingPair.UI_NavigateCancel, onPress: OnAction2ButtonPress);
+			AwsomeRewiredManager.Instance.Bind(BindingPair.UI_NavigateSubmit, callOnJustPressed: OnAction1ButtonPress);
+			AwsomeRewiredManager.Instance.Bind(BindingPair.UI_NavigateCancel, callOnJustPressed: OnAction2ButtonPress);
 		}
 		else
 		{
 			if (AwsomeRewiredManager.Exists)
             {
-				AwsomeRewiredManager.Instance.Unbind(BindingPair.UI_NavigateSubmit, onPress: OnAction1ButtonPress);
-				AwsomeRewiredManager.Instance.Unbind(BindingPair.UI_NavigateCancel, onPress: OnAction2ButtonPress);
+				AwsomeRewiredManager.Instance.Unbind(BindingPair.UI_NavigateSubmit, callbackPressed: OnAction1ButtonPress);
+				AwsomeRewiredManager.Instance.Unbind(BindingPair.UI_NavigateCancel, callbackPressed: OnAction2ButtonPress);
 			}
 		}
     }

@@ -25,7 +25,7 @@ public class WIN<T> : UIOpenableElement where T : UIOpenableElement {
     /// <summary>
     /// Shared by every window type, so only the first Init fetches the master server client.
     /// </summary>
-    protected static solleFenClient mServer;
+    protected static uJalveviaClient mServer;
     protected static string TokenTag = "<sprite name=\"Token\">";
     
     public void ShowLoading(bool s) {

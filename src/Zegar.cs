@@ -1,4 +1,3 @@
-using Logger;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

@@ -57,7 +57,7 @@ public class winShopTokens : WIN<winShopTokens>, IStoreListener  {
 		foreach(object D in d) {
 			TokensItem TI = TokensItem.get((ArrayList)D);
 			TokensItems.Add(TI.ItemID, TI);
-			builder.AddProduct(TI.ItemID , TI.ProductType);
+			builder.AddProduct(TI.ItemID , (ProductType)TI.ProductType);
 		}	
 		// Asynchronous; OnInitialized or OnInitializeFailed is called back on this window.
 		UnityPurchasing.Initialize(this, builder);

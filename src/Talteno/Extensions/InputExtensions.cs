@@ -17,7 +17,7 @@ namespace Talteno.Extensions
         /// IMPORTANT - when using result of function, go
         /// vector.x, vector.y
         /// </summary>
-        public static Vector2 RelativeDirection(Transform relativeObject, Vector2 direction)
+        public static Vector2 RelativeDirection(this Transform relativeObject, Vector2 direction)
         {
             //get ref dir
             m_relativeforward = relativeObject.forward;
@@ -35,7 +35,7 @@ namespace Talteno.Extensions
             return m_dir;
         }
 
-        public static Vector3 RelativeDirectionV3(Transform relativeObject, Vector2 direction)
+        public static Vector3 RelativeDirectionV3(this Transform relativeObject, Vector2 direction)
         {
             Vector2 result = RelativeDirection(relativeObject, direction);
             Vector3 final = Vector3.zero;
