@@ -19,7 +19,7 @@ public class CallbackActionsStorer
 	/// Only the constructor reads this, so later changes leave existing instances alone. A
 	/// duplicate ID makes Dictionary.Add throw.
 	/// </summary>
-	public static int[] actions = new int[5] { 7, 8, 6, 9, 12 };
+	public static int[] actions = new int[6] { 7, 8, 6, 9, 12, GameInputActionType.CancelButton };
 
 	public Dictionary<int, List<Action<InputActionEventData>>> justPressedCallbacks = new Dictionary<int, List<Action<InputActionEventData>>>();
 

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace AreaUI
+{
+	/// <summary>
+	/// The visible side of a Selection: shows its marker object while selected.
+	/// </summary>
+	public class SelectionHighlight : MonoBehaviour
+	{
+		public GameObject marker;
+
+		public bool isSelected { get; private set; }
+
+		public void Selected(bool value)
+		{
+			isSelected = value;
+			if (marker != null)
+			{
+				marker.SetActive(value);
+			}
+		}
+	}
+}

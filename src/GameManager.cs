@@ -1,0 +1,110 @@
+using System.Collections;
+using Talteno.UI;
+using UnityEngine;
+using UnityToolbag;
+
+/// <summary>
+/// Starts the game: connects the master server from GameData's server settings and sends Init;
+/// on the answer runs each data model's Initialize, one after another, then shows the login
+/// window. Sends the login and registration requests.
+/// </summary>
+public class GameManager : Singleton<GameManager>
+{
+	public static bool Inited;
+
+	private ClientProxy _master;
+	private bool _initStarted;
+
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+		ComEventSystem.OnInit += OnInit;
+		ComEventSystem.OnLoginSuccess += OnLoginSuccess;
+	}
+
+	void Start()
+	{
+		_master = NetworkClientManager.Instance.servers[ServerType.Master];
+		_master.OnConnected += OnMasterConnected;
+		_master.OnConnectionError += OnMasterLost;
+		_master.OnDisconnected += OnMasterLost;
+
+		ServerSettings settings = GameData.serverData.masterServerSettings;
+		Logger.Log("Connecting to the master server " + settings);
+		_master.Connect(settings.Host, settings.Port);
+	}
+
+	void OnDestroy()
+	{
+		ComEventSystem.OnInit -= OnInit;
+		ComEventSystem.OnLoginSuccess -= OnLoginSuccess;
+		if (_master != null)
+		{
+			_master.OnConnected -= OnMasterConnected;
+			_master.OnConnectionError -= OnMasterLost;
+			_master.OnDisconnected -= OnMasterLost;
+		}
+	}
+
+	// The connection events come on network threads; their work runs on the main thread.
+	void OnMasterConnected(ServerType serverType)
+	{
+		Dispatcher.InvokeAsync(() => NetworkClientManager.Instance.SendCommandServer(ServerType.Master, new InitCommand()));
+	}
+
+	/// <summary>
+	/// A refused or lost connection asks the player to check it; OK connects again.
+	/// </summary>
+	void OnMasterLost(ServerType serverType)
+	{
+		Dispatcher.InvokeAsync(() =>
+		{
+			if (this != null)
+				PopupManager.CheckConnection(_master.Reconnect);
+		});
+	}
+
+	void OnInit(ComInitDTO initData)
+	{
+		if (_initStarted)
+			return;
+		_initStarted = true;
+		StartCoroutine(Initialize(initData));
+	}
+
+	IEnumerator Initialize(ComInitDTO initData)
+	{
+		IInitializable[] models =
+		{
+			GameData.settings, GameData.credentialsData, GameData.countryData, GameData.Currency,
+			GameData.characterData, GameData.serverData, GameData.languageData, ContentManager.Instance
+		};
+		foreach (IInitializable model in models)
+		{
+			Logger.Log("Initialize " + model.GetType().Name);
+			yield return StartCoroutine(model.Initialize(initData));
+		}
+		Inited = true;
+		InitCanvas.Show();
+	}
+
+	/// <summary>
+	/// Logged in: the start canvas gives way to the lobby, whose input LoginWindow switched off.
+	/// </summary>
+	void OnLoginSuccess(ComLoginDTO login)
+	{
+		InitCanvas.Hide();
+		if (AwsomeRewiredManager.Exists)
+			AwsomeRewiredManager.Instance.active = true;
+	}
+
+	public void LoginToMasterServer(CredentialsDTO credentials)
+	{
+		NetworkClientManager.Instance.servers[ServerType.Master].uTC.Send("Login", credentials.email, credentials.pass);
+	}
+
+	public void Register(CredentialsDTO credentials, CountryDTO country)
+	{
+		NetworkClientManager.Instance.SendCommandServer(ServerType.Master, new RegisterCommand(credentials, country));
+	}
+}

@@ -1,0 +1,16 @@
+using Talteno.Pooling;
+using UnityEngine;
+
+/// <summary>
+/// Base of the pooled world assets the server spawns by name (`Spawn`) and removes (`RemoveWO`).
+/// </summary>
+public class NetworkAsset : MonoBehaviour
+{
+    /// <summary>
+    /// Gives the object back to its pool (deactivates it).
+    /// </summary>
+    public void ReturnToPool()
+    {
+        GetComponent<PoolMember>().ReturnToPool();
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Height a punch lands at (PunchData).
+/// </summary>
+public enum PunchAlignment
+{
+    Bottom,
+    Middle,
+    Top
+}

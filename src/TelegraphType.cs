@@ -1,0 +1,7 @@
+public enum TelegraphType
+{
+	Aim,
+	Angle,
+	Circle,
+	Rect
+}

@@ -1,0 +1,24 @@
+// Stand-in for the game's server: the console program. Usage: Server [--port N] [--http N]
+// (defaults 7700 and 7780); runs until standard input closes or Ctrl+C.
+using System;
+using System.Threading;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        int port = 7700, http = 7780;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--port") port = int.Parse(args[i + 1]);
+            else if (args[i] == "--http") http = int.Parse(args[i + 1]);
+        }
+        var server = new GameServer();
+        server.Start(port, http);
+        var done = new ManualResetEventSlim();
+        Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
+        new Thread(() => { while (Console.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
+        done.Wait();
+        server.Stop();
+    }
+}
