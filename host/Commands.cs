@@ -66,7 +66,7 @@ public class Commands
     {
         var text = new StringBuilder();
         if (from != null) Show(from.transform, 0, text);
-        else foreach (var root in EngineLoop.Roots.Where(g => g.activeSelf)) Show(root.transform, 0, text);
+        else foreach (var root in EngineLoop.Roots.Where(Visible)) Show(root.transform, 0, text);
         Console.Write(text);
     }
 
@@ -77,7 +77,14 @@ public class Commands
         if (!(t is RectTransform) && t.position != Vector3.zero) text.Append(" at ").Append(Vec(t.position));
         text.Append('\n');
         foreach (Transform child in t)
-            if (child.gameObject.activeSelf) Show(child, depth + 1, text);
+            if (Visible(child.gameObject)) Show(child, depth + 1, text);
+    }
+
+    /// <summary>Active, and not faded out by its CanvasGroup (a closed window or popup).</summary>
+    static bool Visible(GameObject go)
+    {
+        var group = go.GetComponent<CanvasGroup>();
+        return go.activeSelf && (group == null || group.alpha > 0);
     }
 
     static void Describe(Component c, StringBuilder text)

@@ -5,7 +5,7 @@ using UnityToolbag;
 
 /// <summary>
 /// Starts the game: connects the master server from GameData's server settings and sends Init;
-/// on the answer runs each data model's Initialize, one after another, then shows the login
+/// on the answer runs each data model's Initialize, one after another, then opens the login
 /// window. Sends the login and registration requests.
 /// </summary>
 public class GameManager : Singleton<GameManager>
@@ -85,15 +85,18 @@ public class GameManager : Singleton<GameManager>
 			yield return StartCoroutine(model.Initialize(initData));
 		}
 		Inited = true;
-		InitCanvas.Show();
+		PopupManager.Instance.GetPopup<LoginPopup>().Open();
 	}
 
 	/// <summary>
-	/// Logged in: the start canvas gives way to the lobby, whose input LoginWindow switched off.
+	/// Logged in: the start canvas and the login window give way to the lobby, whose input
+	/// LoginWindow switched off.
 	/// </summary>
 	void OnLoginSuccess(ComLoginDTO login)
 	{
 		InitCanvas.Hide();
+		PopupManager.Instance.GetPopup<LoginPopup>().Close();
+		AreaUI.LobbyUIViews.Instance.active = true;
 		if (AwsomeRewiredManager.Exists)
 			AwsomeRewiredManager.Instance.active = true;
 	}
