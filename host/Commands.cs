@@ -84,7 +84,8 @@ public class Commands
     static bool Visible(GameObject go)
     {
         var group = go.GetComponent<CanvasGroup>();
-        return go.activeSelf && (group == null || group.alpha > 0);
+        var canvas = go.GetComponent<Canvas>();
+        return go.activeSelf && (group == null || group.alpha > 0) && (canvas == null || canvas.enabled);
     }
 
     static void Describe(Component c, StringBuilder text)

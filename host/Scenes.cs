@@ -13,6 +13,9 @@ public static partial class Scenes
 {
     public const string First = "InitScene";
 
+    /// <summary>The on-screen controls and the input manager, kept across scenes.</summary>
+    static partial void BuildControls(Transform controls);
+
     public static void Register()
     {
         SceneManager.RegisterScene(First, BuildInit);
@@ -55,7 +58,12 @@ public static partial class Scenes
         BuildCredentials(Ui("LoginPopup", popups.transform, typeof(LoginPopup)).transform);
         popups.AddComponent<PopupManager>();
 
-        Activate(main, init, popups);
+        var ui = BuildLobbyUI();
+        var controls = Root("Controls");
+        BuildControls(controls.transform);
+
+        foreach (var root in new[] { init, popups, ui, controls }) Object.DontDestroyOnLoad(root);
+        Activate(main, init, popups, ui, controls);
     }
 
     static void BuildInfoPopup(Transform parent)

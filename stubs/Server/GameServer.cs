@@ -7,7 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-public class GameServer
+public partial class GameServer
 {
     public ServerState State = new ServerState();
     public int MasterPort { get; private set; }
@@ -27,11 +27,28 @@ public class GameServer
             { "Init", Init },
             { "Ping", Ping }
         };
+        AddAccountKeys();
+        AddLobbyKeys();
+        AddShopKeys();
+        AddProfileKeys();
+        AddWorldKeys();
     }
 
+    // Each part of the server (Accounts.cs, Lobby.cs, ...) adds the keys it answers.
+    partial void AddAccountKeys();
+    partial void AddLobbyKeys();
+    partial void AddShopKeys();
+    partial void AddProfileKeys();
+    partial void AddWorldKeys();
+    /// <summary>The world side listens on its own port (World*.cs); 0 takes a free one.</summary>
+    partial void StartWorld(int port);
+    partial void StopWorld();
+    public int WorldPort { get; private set; }
+
     /// <summary>Starts listening; a port of 0 takes a free one (see MasterPort and HttpPort).</summary>
-    public void Start(int masterPort = 7700, int httpPort = 7780)
+    public void Start(int masterPort = 7700, int httpPort = 7780, int worldPort = 7701)
     {
+        StartWorld(worldPort);
         _listener = new TcpListener(IPAddress.Loopback, masterPort);
         _listener.Start();
         MasterPort = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -43,6 +60,7 @@ public class GameServer
 
     public void Stop()
     {
+        StopWorld();
         _listener?.Stop();
         _http.Stop();
         lock (_sessions)

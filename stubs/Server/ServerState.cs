@@ -21,7 +21,7 @@ public class CountryRow
     }
 }
 
-public class ServerState
+public partial class ServerState
 {
     public List<CountryRow> Countries = new List<CountryRow>
     {
@@ -62,4 +62,17 @@ public class ServerState
     /// <summary>Asset bundles served under /AssetBundles/: name -> content.</summary>
     public Dictionary<string, byte[]> Bundles = new[] { "characters", "effects", "maps" }
         .ToDictionary(n => n, n => Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("AssetBundle " + n + "\n", 2048))));
+}
+
+/// <summary>A match: the world the lobby sends players into (Lobby.cs), played on the world side (World*.cs).</summary>
+public partial class Match
+{
+    public int Id;
+    public string Map, Type;
+    public List<Account> Players = new List<Account>();
+}
+
+public partial class ServerState
+{
+    public Dictionary<int, Match> Matches = new Dictionary<int, Match>();
 }

@@ -3,13 +3,15 @@ using System;
 using System.Collections;
 using System.Net.Sockets;
 
-public class Session
+public partial class Session
 {
     readonly GameServer _server;
     readonly TcpClient _tcp;
     readonly NetworkStream _stream;
     readonly object _sendLock = new object();
     public readonly string Name;
+    /// <summary>The account logged in on this connection, if any.</summary>
+    public Account Account;
 
     public Session(GameServer server, TcpClient tcp)
     {

@@ -11,7 +11,7 @@ using Xunit;
 /// One game per test: the server stand-in in-process on free loopback ports, the engine reset,
 /// the game's static state fresh, and the host's scenes registered with the first one loaded.
 /// </summary>
-public class Game : IDisposable
+public partial class Game : IDisposable
 {
     public readonly GameServer server = new GameServer();
 
