@@ -3,7 +3,7 @@ using UnityEngine.Audio;
 
 /// <summary>
 /// Plays the GUI sounds and the announcer at the settings' effects volume; MapMusic is the mixer
-/// group the map music plays through.
+/// group the map music plays through, its sources at the settings' music volume.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 public class AudioManager : Singleton<AudioManager>
@@ -18,16 +18,24 @@ public class AudioManager : Singleton<AudioManager>
 		_source = GetComponent<AudioSource>();
 		_source.volume = GameData.settings.sfxVolume;
 		GameData.settings.OnSFXVolumeChange += OnSFXVolumeChange;
+		GameData.settings.OnMusicVolumeChange += OnMusicVolumeChange;
 	}
 
 	void OnDestroy()
 	{
 		GameData.settings.OnSFXVolumeChange -= OnSFXVolumeChange;
+		GameData.settings.OnMusicVolumeChange -= OnMusicVolumeChange;
 	}
 
 	void OnSFXVolumeChange(float volume)
 	{
 		_source.volume = volume;
+	}
+
+	void OnMusicVolumeChange(float volume)
+	{
+		foreach (AudioSource source in FindObjectsOfType<AudioSource>())
+			if (source.outputAudioMixerGroup == MapMusic) source.volume = volume;
 	}
 
 	public void PlaySFXGUI(AudioClip clip)

@@ -23,8 +23,8 @@ public class AvatarBuyCommand : INetworkCommand
     public void UpdateData(string characterID, Currency priceType)
     {
         arrayList[0] = characterID;
-        // Coin is encoded as "C"; every other currency is sent as "T".
-        arrayList[1] = (priceType == Currency.Coin ? "C" : "T");
+        // Cash is encoded as "C"; every other currency is sent as "T".
+        arrayList[1] = (priceType == Currency.Cash ? "C" : "T");
         Logger.Log(new object[] { arrayList[0], arrayList[1] });
     }
 

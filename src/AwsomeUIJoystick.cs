@@ -127,7 +127,7 @@ public class AwsomeUIJoystick : MonoBehaviour , IPointerDownHandler, IPointerUpH
             return;
         }
 
-        if(currentTouchID != -1)
+        if(currentTouchID == -1)
             currentTouchID = eventData.pointerId;
 
         if (currentTouchID != eventData.pointerId)

@@ -112,13 +112,11 @@ public class CharacterChooseWindow : MonoBehaviour
         wardrobeView = GetComponentInParent<View>();
         wardrobeView.OnStartOpening += OnOpening;
         wardrobeView.OnClosed += OnClosing;
-
-        InitModelsList();
     }
 
     /// <summary>
-    /// Both scroll views start empty; they are filled when the avatar request answers after
-    /// opening.
+    /// Run on each opening, as the models arrive after Start. Both scroll views start empty; they
+    /// are filled when the avatar request answers.
     /// </summary>
     void InitModelsList()
     {
@@ -140,6 +138,7 @@ public class CharacterChooseWindow : MonoBehaviour
     /// </summary>
     void OnOpening()
     {
+        InitModelsList();
         m_currentSelection = GameData.characterData.selectedCharacter;
         SetListeners(true);
         GameData.characterData.RequestAvatar(OnModelsRequestReceived, m_currentSelection.modelName, m_currentSelection);

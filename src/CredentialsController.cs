@@ -100,17 +100,23 @@ public class CredentialsController : MonoBehaviour {
         Restore();
 
         ComEventSystem.OnLoginError  += OnLoginError;
+        ComEventSystem.OnLoginSuccess += OnLoginSuccess;
     }
 
     private void OnDestroy()
     {
         ComEventSystem.OnLoginError  -= OnLoginError;
+        ComEventSystem.OnLoginSuccess -= OnLoginSuccess;
     }
 
     private void OnLoginError(string error)
     {
-        // Only the loading indicator is hidden; login success is not handled here.
         loadingGameObject?.SetActive(false);        
+    }
+
+    private void OnLoginSuccess(ComLoginDTO login)
+    {
+        loadingGameObject?.SetActive(false);
     }
 
     void LoginRequest(string email, string passwd)

@@ -1,10 +1,8 @@
 /// <summary>
-/// The two currencies of an account. Coin is the cash currency under its other name (AvatarBuyCommand
-/// sends "C" for it).
+/// The two currencies of an account.
 /// </summary>
 public enum Currency
 {
 	Cash,
-	Token,
-	Coin = Cash
+	Token
 }

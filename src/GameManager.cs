@@ -13,6 +13,7 @@ public class GameManager : Singleton<GameManager>
 	public static bool Inited;
 
 	private ClientProxy _master;
+	private ClientProxy _world;
 	private bool _initStarted;
 
 	void Awake()
@@ -20,6 +21,7 @@ public class GameManager : Singleton<GameManager>
 		DontDestroyOnLoad(gameObject);
 		ComEventSystem.OnInit += OnInit;
 		ComEventSystem.OnLoginSuccess += OnLoginSuccess;
+		ComEventSystem.OnWorldEnter += OnWorldEnter;
 	}
 
 	void Start()
@@ -38,6 +40,9 @@ public class GameManager : Singleton<GameManager>
 	{
 		ComEventSystem.OnInit -= OnInit;
 		ComEventSystem.OnLoginSuccess -= OnLoginSuccess;
+		ComEventSystem.OnWorldEnter -= OnWorldEnter;
+		if (_world != null)
+			_world.OnConnected -= OnWorldConnected;
 		if (_master != null)
 		{
 			_master.OnConnected -= OnMasterConnected;
@@ -99,6 +104,31 @@ public class GameManager : Singleton<GameManager>
 		AreaUI.LobbyUIViews.Instance.active = true;
 		if (AwsomeRewiredManager.Exists)
 			AwsomeRewiredManager.Instance.active = true;
+	}
+
+	/// <summary>
+	/// The lobby found a match: the world server it is played on is connected and entered.
+	/// </summary>
+	void OnWorldEnter(ComWorldEnterDTO worldEnter)
+	{
+		GameData.serverData.worldServerSettings = worldEnter.serverSettings;
+		AreaUI.LobbyUIViews.Instance.active = false;
+		UnityEngine.SceneManagement.SceneManager.LoadScene("World");
+		ConnectWorld(worldEnter.serverSettings);
+	}
+
+	void ConnectWorld(ServerSettings settings)
+	{
+		_world = NetworkClientManager.Instance.servers[ServerType.World];
+		_world.OnConnected -= OnWorldConnected;
+		_world.OnConnected += OnWorldConnected;
+		Logger.Log("Connecting to the world server " + settings);
+		_world.Connect(settings.Host, settings.Port);
+	}
+
+	void OnWorldConnected(ServerType serverType)
+	{
+		Dispatcher.InvokeAsync(() => NetworkClientManager.Instance.SendCommandServer(ServerType.World, new WorldEnterCommand(GameData.credentialsData.credentials)));
 	}
 
 	public void LoginToMasterServer(CredentialsDTO credentials)

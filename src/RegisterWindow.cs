@@ -57,6 +57,15 @@ public class RegisterWindow : UICredentialsWindow
 		};
 	}
 	
+	/// <summary>
+	/// On the first opening, when the server's countries are known, the flags are created.
+	/// </summary>
+	protected override void Init()
+	{
+		CreateFlags();
+		base.Init();
+	}
+
 	protected override void OnDestroy()
 	{
 		registerButton.onClick.RemoveAllListeners();

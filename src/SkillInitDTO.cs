@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 
 /// <summary>
-/// One skill of the Skills message. The skill at index i sits on action button i + 1 (Rewired
+/// One skill of the Skills message. The skill at index i sits on action button i (Rewired
 /// action CallbackActionsStorer.actions[i]); its list is [telegraph type, visibility,
 /// isDirectional, canUseCancelButton, range, width] (int, int, bool, bool, float, float).
 /// </summary>
@@ -30,11 +30,12 @@ public class SkillInitDTO
 	}
 
 	/// <summary>
-	/// The button number the world server knows (1 to 5) for a Rewired action id; 0 if unknown.
+	/// The button number the world server knows (0 to 4, as AwsomeCoolDownIndicator and the skill
+	/// icons number them) for a Rewired action id; -1 if unknown.
 	/// </summary>
 	public static short GetButtonID(int actionID)
 	{
-		return (short)(Array.IndexOf(CallbackActionsStorer.actions, actionID) + 1);
+		return (short)Array.IndexOf(CallbackActionsStorer.actions, actionID);
 	}
 
 	public override string ToString()

@@ -76,7 +76,7 @@ public class winProfileRanking : WIN<winProfileRanking> {
 		LocalButton.selected = (Type == "Local");
 
 		if (Player != null) {
-			Player.Set(MyPlace, MyScore, MyName, MyUID);
+			Player.Set(MyPlace, MyUID, MyName, MyScore);
 		}
 		
 		if (TimeToNextUpdate != null) {

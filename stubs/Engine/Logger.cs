@@ -1,7 +1,8 @@
+// Stand-in for the third-party Logger asset, which src calls as the global Logger.Log / LogError.
 using System.Linq;
 
 /// <summary>
-/// Stand-in for the third-party Logger asset: Logger.Log and Logger.LogError write their arguments on one line to the
+/// Logger.Log and Logger.LogError write their arguments on one line to the
 /// engine's Debug log.
 /// </summary>
 public static class Logger

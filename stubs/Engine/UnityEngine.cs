@@ -462,13 +462,21 @@ namespace UnityEngine
 
         public static IReadOnlyList<GameObject> Roots => roots.ToArray();
 
+        /// <summary>An exception in one subscriber is logged, as the engine logs a script's.</summary>
+        static void Raise(Action handlers)
+        {
+            if (handlers == null) return;
+            foreach (Action a in handlers.GetInvocationList())
+                try { a(); } catch (Exception ex) { Debug.LogError(ex); }
+        }
+
         public static void Step(float deltaTime)
         {
             Time.frameCount++;
             Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
             Time.time += deltaTime;
             Time.unscaledTime += deltaTime;
-            BeforeUpdate?.Invoke();
+            Raise(BeforeUpdate);
 
             var behaviours = LiveBehaviours();
             foreach (var b in behaviours)
@@ -488,7 +496,7 @@ namespace UnityEngine
                     if (c.Ready && b.gameObject.live) c.Advance();
 
             Triggers();
-            AfterUpdate?.Invoke();
+            Raise(AfterUpdate);
             foreach (var b in LiveBehaviours())
                 if (b.started && b.enabled && b.gameObject.live) Call(b, "LateUpdate");
 

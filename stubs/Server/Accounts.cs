@@ -29,6 +29,9 @@ public partial class GameServer
     {
         _keys["Register"] = Register;
         _keys["Login"] = Login;
+        State.Texts["RegisterErrorEmptyField"] = "Fill in the nick, the email and the password";
+        State.Texts["RegisterErrorEmailUsed"] = "This email is already registered";
+        State.Texts["LoginErrorWrongEmailOrPassword"] = "Wrong email or password";
     }
 
     /// <summary>Register [nick, email, password, country id] -> Register [true, token] or [false, key].</summary>

@@ -23,10 +23,13 @@ public partial class Game : IDisposable
         foreach (var f in typeof(ComEventSystem).GetFields(BindingFlags.Static | BindingFlags.Public))
             if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
         typeof(GameData).TypeInitializer.Invoke(null, null);
+        foreach (var t in typeof(GameData).Assembly.GetTypes())
+            if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(WIN<>))
+                t.BaseType.GetField("mServer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         GameManager.Inited = false;
 
         Scenes.Register();
-        if (withServer) server.Start(0, 0);
+        if (withServer) server.Start(0, 0, 0);
         UnityEngine.SceneManagement.SceneManager.LoadScene(Scenes.First);
         var settings = ServerConfig.get();
         settings.Port = withServer ? server.MasterPort : FreePort();
@@ -61,11 +64,10 @@ public partial class Game : IDisposable
         for (int i = 0; i < n; i++) EngineLoop.Step(1f / 60f);
     }
 
-    /// <summary>Lets the game run for that long, at the host's frame time.</summary>
+    /// <summary>Lets the game run for that long in game time, at least as long in real time.</summary>
     public void Wait(float seconds)
     {
-        var end = DateTime.Now.AddSeconds(seconds);
-        while (DateTime.Now < end) { Frames(1); Thread.Sleep(5); }
+        for (int i = 0; i < seconds * 60; i++) { Frames(1); Thread.Sleep(15); }
     }
 
     public GameObject Find(string path) => Commands.Find(path);

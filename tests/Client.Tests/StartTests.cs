@@ -9,8 +9,8 @@ public class StartTests
     [Fact]
     public void LoginWithEmptyFieldsSaysThePasswordIsEmptyAndSendsNothing()
     {
-        using var game = new Game(withServer: false);
-        game.Frames(2);
+        using var game = new Game();
+        game.Until(() => GameManager.Inited);
         bool requested = false;
         game.Find<LoginWindow>(Login.TrimEnd('/')).CredentialsRequest += (e, p) => requested = true;
         game.Click(Login + "LoginButton");

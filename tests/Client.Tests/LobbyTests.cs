@@ -1,0 +1,218 @@
+using System.Linq;
+using AreaUI;
+using UnityEngine;
+using Xunit;
+using StandIn = Rewired.ReInput.StandIn;
+
+public class LobbyTests
+{
+    const string W = "UI/Lobby/Views/Wardrobe/Window/", Cash = "UI/Lobby/TopBar/Cash", Tokens = "UI/Lobby/TopBar/Tokens";
+
+    static Game LoggedIn(Account account)
+    {
+        var game = new Game();
+        game.server.State.Accounts[account.Email] = account;
+        game.Until(() => GameManager.Inited);
+        game.Type("Popups/LoginPopup/Credentials/LoginWindow/Email", account.Email);
+        game.Type("Popups/LoginPopup/Credentials/LoginWindow/Password", account.Pass);
+        game.Click("Popups/LoginPopup/Credentials/LoginWindow/LoginButton");
+        game.Until(() => LobbyUIViews.Instance.active && GameData.Currency.cash == account.Cash);
+        return game;
+    }
+
+    static Account Ann(int cash = 1000, int tokens = 50, params string[] owned)
+    {
+        var ann = new Account { Uid = 1, Email = "ann@x.io", Nick = "Ann", Pass = "pw", Cash = cash, Tokens = tokens };
+        ann.Owned.UnionWith(owned);
+        return ann;
+    }
+
+    /// <summary>Opens the character window (as the quick menu does) and waits for the selected look's skin.</summary>
+    static void OpenWardrobe(Game game, string skin = "black")
+    {
+        LobbyUIViews.Open(UISection.Wardrobe);
+        game.Until(() => game.Text(W + "SkinName") == skin);
+    }
+
+    static void Step(Game game, string button, string skin)
+    {
+        game.Click(W + button);
+        game.Until(() => game.Text(W + "SkinName") == skin);
+    }
+
+    static bool Shown(string path)
+    {
+        try { Commands.Find(path); return true; } catch (System.ArgumentException) { return false; }
+    }
+
+    /// <summary>Answers the popup once it has faded in; it fades out before the next one may open.</summary>
+    static void Confirm(Game game, string button = "Yes")
+    {
+        game.Wait(0.4f);
+        game.Click("Popups/InfoPopup/" + button);
+        game.Wait(0.4f);
+    }
+
+    [Fact]
+    public void TheCharacterWindowShowsEachModelWithItsStatsSkinsVariationsAndButtons()
+    {
+        using var game = LoggedIn(Ann());
+        OpenWardrobe(game);
+        Assert.Equal(("Gangsta", "1200", "5.5"), (game.Text(W + "ModelName"), game.Text(W + "Stats/HP"), game.Text(W + "Stats/MSPD")));
+        Assert.Equal(3, game.Find(W + "Skins/Cells").transform.Cast<Transform>().Count(c => c.gameObject.activeSelf));
+        Assert.Equal(2, game.Find(W + "Variations/Content").transform.childCount);
+        Assert.False(Shown(W + "Buy") || Shown(W + "Select"));
+
+        game.Click(W + "NextModel");
+        game.Until(() => game.Text(W + "ModelName") == "Wrestler");
+        Assert.Equal(("1600", "blue", "500", "30"), (game.Text(W + "Stats/HP"), game.Text(W + "SkinName"), game.Text(W + "Buy/Cash/Price"), game.Text(W + "Buy/Tokens/Price")));
+        Assert.Equal("wrestler_blue_1", Object.FindObjectOfType<LobbyCharacterController>().character.id);
+        Step(game, "Skins/PreviousSkin", "purple");
+        Assert.False(Shown(W + "Buy/Cash"));
+        Assert.True(Shown(W + "Buy/Tokens"));
+    }
+
+    [Fact]
+    public void BuyingTakesThePriceInItsCurrencyOwnsTheLookAndEachBuyChangesTheLabels()
+    {
+        var ann = Ann();
+        using var game = LoggedIn(ann);
+        Assert.Equal(("1 000", "50"), (game.Text(Cash), game.Text(Tokens)));
+        OpenWardrobe(game);
+        Step(game, "Skins/NextSkin", "red");
+        game.Click(W + "Buy/Cash");
+        Confirm(game);
+        game.Until(() => game.Text(Cash) == "200");
+        Assert.Contains("gangsta_red_1", ann.Owned);
+        Assert.Equal("gangsta_red_1", GameData.characterData.selectedCharacter.id);
+        game.Until(() => !Shown(W + "Buy"));
+
+        Commands.Click(game.Find(W + "Variations/Content").transform.GetChild(1).gameObject);
+        game.Click(W + "Buy/Tokens");
+        Confirm(game);
+        game.Until(() => game.Text(Tokens) == "10");
+        Assert.Equal(("200", 10), (game.Text(Cash), ann.Tokens));
+        Assert.Contains("gangsta_red_2", ann.Owned);
+    }
+
+    [Fact]
+    public void TooLittleCashOrTooFewTokensShowsItsPopupAndTheTokensOneLeadsToTheShop()
+    {
+        var ann = Ann(cash: 100, tokens: 10);
+        using var game = LoggedIn(ann);
+        OpenWardrobe(game);
+        game.Click(W + "NextModel");
+        game.Until(() => game.Text(W + "SkinName") == "blue");
+        game.Click(W + "Buy/Cash");
+        game.Wait(0.4f);
+        Assert.Equal("You don't have enough cash", game.Text("Popups/InfoPopup/Message"));
+        Confirm(game, "OK");
+        game.Click(W + "Buy/Tokens");
+        game.Wait(0.4f);
+        Assert.Equal("You don't have enough tokens. Buy some?", game.Text("Popups/InfoPopup/Message"));
+        Confirm(game);
+        game.Until(() => game.Find<UIView>("UI/Lobby/Views/Shop").isOpened);
+        Assert.Equal((100, 10, 1), (ann.Cash, ann.Tokens, ann.Owned.Count));
+    }
+
+    [Fact]
+    public void ABuyTheServerRefusesChangesNothing()
+    {
+        var ann = Ann();
+        using var game = LoggedIn(ann);
+        OpenWardrobe(game);
+        Step(game, "Skins/NextSkin", "red");
+        lock (game.server.State) ann.Cash = 500;
+        bool answered = false;
+        ComEventSystem.OnAvatarBuy += a => answered = !a.status;
+        game.Click(W + "Buy/Cash");
+        Confirm(game);
+        game.Until(() => answered);
+        game.Frames(2);
+        Assert.Equal(("1 000", 500), (game.Text(Cash), ann.Cash));
+        Assert.DoesNotContain("gangsta_red_1", ann.Owned);
+        Assert.Equal(ServerState.StarterAvatar, GameData.characterData.selectedCharacter.id);
+        Assert.True(Shown(W + "Buy/Cash"));
+    }
+
+    [Fact]
+    public void SelectingAnOwnedLookIsRememberedForTheNextLogin()
+    {
+        var ann = Ann(owned: "gangsta_red_1");
+        using (var game = LoggedIn(ann))
+        {
+            OpenWardrobe(game);
+            Step(game, "Skins/NextSkin", "red");
+            game.Click(W + "Select");
+            game.Until(() => GameData.characterData.selectedCharacter.id == "gangsta_red_1");
+            Assert.Equal("gangsta_red_1", ann.Selected);
+            Assert.False(Shown(W + "Select"));
+        }
+        using (var game = LoggedIn(ann))
+            Assert.Equal("gangsta_red_1", GameData.characterData.selectedCharacter.id);
+    }
+
+    [Fact]
+    public void ASelectTheServerRefusesKeepsTheSelectedLook()
+    {
+        var ann = Ann(owned: "gangsta_red_1");
+        using var game = LoggedIn(ann);
+        OpenWardrobe(game);
+        Step(game, "Skins/NextSkin", "red");
+        lock (game.server.State) ann.Owned.Remove("gangsta_red_1");
+        bool refused = false;
+        GameData.characterData.OnSelectedCharacterFail += () => refused = true;
+        game.Click(W + "Select");
+        game.Until(() => refused);
+        Assert.Equal((ServerState.StarterAvatar, ServerState.StarterAvatar), (ann.Selected, GameData.characterData.selectedCharacter.id));
+        Assert.True(Shown(W + "Select"));
+    }
+
+    [Fact]
+    public void WalkingIntoAnAreaAndPressingTheActionButtonOpensItsViewAndClosingGivesTheLobbyBack()
+    {
+        using var game = LoggedIn(Ann());
+        var player = Object.FindObjectOfType<LobbyCharacterController>().transform;
+        var wardrobe = game.Find<View>("UI/Lobby/Views/Wardrobe");
+        StandIn.SetAxis(2, 1);
+        game.Until(() => LobbyUIViews.Instance.currentUISection == UISection.Wardrobe);
+        StandIn.SetAxis(2, 0);
+        var walked = player.position;
+        StandIn.Press(7);
+        game.Frames(2);
+        StandIn.Release(7);
+        game.Until(() => wardrobe.isOpened);
+        game.Frames(1);
+        Assert.Equal(wardrobe.playerDummyTransform.position, player.position);
+        Assert.Equal(wardrobe.cameraData.position, Camera.main.transform.position);
+        Assert.False(Shown("UI/Lobby/QuickMenu"));
+
+        game.Click("UI/Lobby/Views/Wardrobe/Close");
+        game.Until(() => !wardrobe.isOpened);
+        game.Frames(1);
+        Assert.Equal(walked, player.position);
+        Assert.Equal(player.position + Camera.main.GetComponent<IsometricCamera>().offset, Camera.main.transform.position);
+        Assert.True(Shown("UI/Lobby/QuickMenu"));
+
+        player.position = new Vector3(4, 0, -4);
+        game.Until(() => LobbyUIViews.Instance.currentUISection == UISection.Shop);
+        StandIn.Press(7);
+        game.Until(() => game.Find<UIView>("UI/Lobby/Views/Shop").isOpened);
+    }
+
+    [Fact]
+    public void JoiningAMatchShowsTheCountdownThenEntersTheWorldOfANewMatch()
+    {
+        var ann = Ann();
+        using var game = LoggedIn(ann);
+        game.server.LobbyWaitMs = 1500;
+        LobbyUIViews.Open(UISection.Arena);
+        game.Click("UI/Lobby/Views/Arena/TDM");
+        game.Until(() => Shown("UI/Wait") && game.Text("UI/Wait/Time") != "");
+        Assert.Equal("The match starts in", game.Text("UI/Wait/Desc"));
+        game.Until(() => NetworkClientManager.Instance.servers[ServerType.World].connected);
+        var match = game.server.State.Matches.Values.Single();
+        Assert.Equal(("TDM", ann), (match.Type, match.Players.Single()));
+        Assert.Equal(game.server.WorldPort, GameData.serverData.worldServerSettings.Port);
+    }
+}
