@@ -19,6 +19,8 @@ public static partial class Scenes
     public static void Register()
     {
         SceneManager.RegisterScene(First, BuildInit);
+        RegisterWorld();
+        RegisterDebug();
     }
 
     /// <summary>Builds roots inactive, then activates them together.</summary>

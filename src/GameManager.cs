@@ -112,7 +112,7 @@ public class GameManager : Singleton<GameManager>
 	void OnWorldEnter(ComWorldEnterDTO worldEnter)
 	{
 		GameData.serverData.worldServerSettings = worldEnter.serverSettings;
-		AreaUI.LobbyUIViews.Instance.active = false;
+		AreaUI.LobbyUIViews.Instance.gameObject.SetActive(false);
 		UnityEngine.SceneManagement.SceneManager.LoadScene("World");
 		ConnectWorld(worldEnter.serverSettings);
 	}

@@ -61,7 +61,8 @@ public partial class ServerState
 
 public partial class GameServer
 {
-    public static int RespawnMs = 5000, MatchLengthMs = 5 * 60 * 1000;
+    /// <summary>The fall (KO) follows the fatal hit after FallMs; the fallen waits RespawnMs.</summary>
+    public static int FallMs = 300, RespawnMs = 5000, MatchLengthMs = 5 * 60 * 1000;
     public static readonly (float x, float z)[] SpawnPoints = { (-6, -6), (6, 6), (-6, 6), (6, -6) };
 
     public static readonly Dictionary<string, Skill[]> Skills = new Dictionary<string, Skill[]>
@@ -155,7 +156,7 @@ public partial class GameServer
         s.Send("Skills", skills.ToArray());
         s.Send("Zegar", 2, Math.Max(0, MatchLengthMs - (int)(DateTime.Now - match.Started).TotalMilliseconds));
         foreach (var o in match.InWorld)
-            if (o != f && o.Session != null) o.Session.Send("woInfo", Row(match, f));
+            if (o != f) Send(o, "woInfo", Row(match, f));
     }
 
     /// <summary>A woInfo row: [match id, uid, wid, 0, side, avatar id, user name, x, y, z, health percent].</summary>
@@ -176,11 +177,13 @@ public partial class GameServer
     /// <summary>Sends to everyone in the match's world; one whose connection is gone is skipped.</summary>
     static void Broadcast(Match m, string com, params object[] values)
     {
-        foreach (var f in m.InWorld)
-        {
-            try { f.Session?.Send(com, values); }
-            catch (Exception ex) when (ex is System.IO.IOException || ex is ObjectDisposedException) { }
-        }
+        foreach (var f in m.InWorld) Send(f, com, values);
+    }
+
+    static void Send(WorldPlayer f, string com, params object[] values)
+    {
+        try { f.Session?.Send(com, values); }
+        catch (Exception ex) when (ex is System.IO.IOException || ex is ObjectDisposedException) { }
     }
 
     /// <summary>
@@ -209,7 +212,7 @@ public partial class GameServer
     /// [button, ms] to the attacker, a circle skill's AreaMarker for a second (Spawn, RemoveWO);
     /// the nearest other living player (of another side) in the skill's reach is hit: Attack
     /// [attacker, target, button, damage], Heal [target, -damage, health], Effect [target, key,
-    /// count] for a skill with an effect; at 0 health it dies.
+    /// count] for a skill with an effect; at 0 health it falls FallMs later.
     /// </summary>
     void Attack(Session s, ArrayList p)
     {
@@ -250,7 +253,7 @@ public partial class GameServer
             target.Effects[skill.Effect] = ++count;
             Broadcast(match, "Effect", target.Wid, skill.Effect, count);
         }
-        if (target.Hp == 0) Die(match, f, target);
+        if (target.Hp == 0) Later(FallMs, () => Die(match, f, target));
     }
 
     static float Dist(WorldPlayer a, WorldPlayer b) => (float)Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Z - b.Z) * (a.Z - b.Z));
@@ -277,7 +280,7 @@ public partial class GameServer
         Broadcast(match, "Anim", victim.Wid, (short)7, 1f);
         Broadcast(match, "Move", MoveRow(victim));
         Broadcast(match, "UIKilling", killer.Wid, victim.Wid);
-        victim.Session?.Send("Wait", "RespawnWait", RespawnMs);
+        Send(victim, "Wait", "RespawnWait", RespawnMs);
         Later(RespawnMs, () =>
         {
             if (!match.InWorld.Contains(victim)) return;

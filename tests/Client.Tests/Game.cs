@@ -22,7 +22,8 @@ public partial class Game : IDisposable
         if (!keepPrefs) File.Delete("PlayerPrefs.json");
         foreach (var f in typeof(ComEventSystem).GetFields(BindingFlags.Static | BindingFlags.Public))
             if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
-        typeof(GameData).TypeInitializer.Invoke(null, null);
+        foreach (var f in typeof(GameData).GetFields(BindingFlags.Static | BindingFlags.Public))
+            f.SetValue(null, Activator.CreateInstance(f.FieldType));
         foreach (var t in typeof(GameData).Assembly.GetTypes())
             if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(WIN<>))
                 t.BaseType.GetField("mServer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

@@ -27,7 +27,6 @@ public partial class Game
 
     public Game InDebugScene()
     {
-        Scenes.RegisterDebug();
         LoggedIn();
         Click("UI/Lobby/TopBar/Settings");
         Click("UI/Lobby/Views/Settings/DebugTools");

@@ -6,16 +6,17 @@ using StandIn = Rewired.ReInput.StandIn;
 
 public class LobbyTests
 {
-    const string W = "UI/Lobby/Views/Wardrobe/Window/", Cash = "UI/Lobby/TopBar/Cash", Tokens = "UI/Lobby/TopBar/Tokens";
+    const string W = "UI/Lobby/Views/Wardrobe/Window/", Cash = "UI/Lobby/TopBar/Cash", Tokens = "UI/Lobby/TopBar/Tokens",
+        L = "Popups/LoginPopup/Credentials/LoginWindow/";
 
     static Game LoggedIn(Account account)
     {
         var game = new Game();
         game.server.State.Accounts[account.Email] = account;
         game.Until(() => GameManager.Inited);
-        game.Type("Popups/LoginPopup/Credentials/LoginWindow/Email", account.Email);
-        game.Type("Popups/LoginPopup/Credentials/LoginWindow/Password", account.Pass);
-        game.Click("Popups/LoginPopup/Credentials/LoginWindow/LoginButton");
+        game.Type(L + "Email", account.Email);
+        game.Type(L + "Password", account.Pass);
+        game.Click(L + "LoginButton");
         game.Until(() => LobbyUIViews.Instance.active && GameData.Currency.cash == account.Cash);
         return game;
     }
@@ -27,11 +28,11 @@ public class LobbyTests
         return ann;
     }
 
-    /// <summary>Opens the character window (as the quick menu does) and waits for the selected look's skin.</summary>
-    static void OpenWardrobe(Game game, string skin = "black")
+    /// <summary>Opens the character window (as the quick menu would) on the selected look.</summary>
+    static void OpenWardrobe(Game game)
     {
         LobbyUIViews.Open(UISection.Wardrobe);
-        game.Until(() => game.Text(W + "SkinName") == skin);
+        game.Until(() => game.Text(W + "SkinName") == "black");
     }
 
     static void Step(Game game, string button, string skin)
@@ -45,7 +46,7 @@ public class LobbyTests
         try { Commands.Find(path); return true; } catch (System.ArgumentException) { return false; }
     }
 
-    /// <summary>Answers the popup once it has faded in; it fades out before the next one may open.</summary>
+    /// <summary>Answers the popup once faded in, and lets it fade out before another opens.</summary>
     static void Confirm(Game game, string button = "Yes")
     {
         game.Wait(0.4f);
@@ -63,13 +64,11 @@ public class LobbyTests
         Assert.Equal(2, game.Find(W + "Variations/Content").transform.childCount);
         Assert.False(Shown(W + "Buy") || Shown(W + "Select"));
 
-        game.Click(W + "NextModel");
-        game.Until(() => game.Text(W + "ModelName") == "Wrestler");
-        Assert.Equal(("1600", "blue", "500", "30"), (game.Text(W + "Stats/HP"), game.Text(W + "SkinName"), game.Text(W + "Buy/Cash/Price"), game.Text(W + "Buy/Tokens/Price")));
+        Step(game, "NextModel", "blue");
+        Assert.Equal(("Wrestler", "1600", "500", "30"), (game.Text(W + "ModelName"), game.Text(W + "Stats/HP"), game.Text(W + "Buy/Cash/Price"), game.Text(W + "Buy/Tokens/Price")));
         Assert.Equal("wrestler_blue_1", Object.FindObjectOfType<LobbyCharacterController>().character.id);
         Step(game, "Skins/PreviousSkin", "purple");
-        Assert.False(Shown(W + "Buy/Cash"));
-        Assert.True(Shown(W + "Buy/Tokens"));
+        Assert.Equal((false, true), (Shown(W + "Buy/Cash"), Shown(W + "Buy/Tokens")));
     }
 
     [Fact]
@@ -87,7 +86,7 @@ public class LobbyTests
         Assert.Equal("gangsta_red_1", GameData.characterData.selectedCharacter.id);
         game.Until(() => !Shown(W + "Buy"));
 
-        Commands.Click(game.Find(W + "Variations/Content").transform.GetChild(1).gameObject);
+        game.Click(W + "Variations/Content/Variation(Clone)#2");
         game.Click(W + "Buy/Tokens");
         Confirm(game);
         game.Until(() => game.Text(Tokens) == "10");
@@ -101,8 +100,7 @@ public class LobbyTests
         var ann = Ann(cash: 100, tokens: 10);
         using var game = LoggedIn(ann);
         OpenWardrobe(game);
-        game.Click(W + "NextModel");
-        game.Until(() => game.Text(W + "SkinName") == "blue");
+        Step(game, "NextModel", "blue");
         game.Click(W + "Buy/Cash");
         game.Wait(0.4f);
         Assert.Equal("You don't have enough cash", game.Text("Popups/InfoPopup/Message"));
@@ -128,7 +126,6 @@ public class LobbyTests
         game.Click(W + "Buy/Cash");
         Confirm(game);
         game.Until(() => answered);
-        game.Frames(2);
         Assert.Equal(("1 000", 500), (game.Text(Cash), ann.Cash));
         Assert.DoesNotContain("gangsta_red_1", ann.Owned);
         Assert.Equal(ServerState.StarterAvatar, GameData.characterData.selectedCharacter.id);
@@ -194,6 +191,8 @@ public class LobbyTests
         Assert.Equal(player.position + Camera.main.GetComponent<IsometricCamera>().offset, Camera.main.transform.position);
         Assert.True(Shown("UI/Lobby/QuickMenu"));
 
+        player.position = Vector3.zero;
+        game.Frames(1);
         player.position = new Vector3(4, 0, -4);
         game.Until(() => LobbyUIViews.Instance.currentUISection == UISection.Shop);
         StandIn.Press(7);

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using AreaUI;
 using UnityEngine;
 using Xunit;
@@ -21,8 +20,6 @@ public class ProfileTests
     {
         var game = new Game();
         game.server.State.RankingEvery = rankingEvery;
-        foreach (var t in new[] { typeof(winProfileStats), typeof(winProfileRanking), typeof(winProfileHistory) })
-            typeof(WIN<>).MakeGenericType(t).GetField("mServer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         var s = game.server.State;
         var ann = new Account { Uid = 1, Email = "ann@x.io", Nick = "Ann", Pass = "pw", Country = 1, Selected = "wrestler_blue_1" };
         var bob = new Account { Uid = 2, Email = "bob@x.io", Nick = "Bob", Pass = "pw", Country = 2 };

@@ -9,7 +9,6 @@ public class WorldTests
     static (Game, Match, uJalveviaClient) InMatch(bool bobEnters = true)
     {
         var game = new Game();
-        Scenes.RegisterWorld();
         var ann = new Account { Uid = 1, Email = "ann@x.io", Nick = "Ann", Pass = "pw" };
         var bob = new Account { Uid = 2, Email = "bob@x.io", Nick = "Bob", Pass = "pw", Token = "bob-token", Selected = "wrestler_red_1" };
         game.server.State.Accounts[ann.Email] = ann;
@@ -62,7 +61,7 @@ public class WorldTests
         {
             var player = NetworkObjectsManager.Instance.player;
             Assert.Equal("World", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-            Assert.False(AreaUI.LobbyUIViews.Instance.active);
+            Assert.False(AreaUI.LobbyUIViews.Instance.isActiveAndEnabled);
             Assert.Equal(Player(match, 1).Wid, player.worldObjectInfo.worldID);
             Assert.Equal(new Vector3(-6, 0, -6), player.transform.position);
             game.Until(() => game.Text("WorldCanvas/Timer").StartsWith("0"));
@@ -156,16 +155,20 @@ public class WorldTests
             var bob = Player(match, 2);
             Next(client, "woInfo");
             (bob.X, bob.Z, ann.Hp) = (-6, -5, 10);
-            client.Send("Attack", (short)0, 0f, 0f);
+            client.Send("Attack", (short)2, 0f, 0f);
             game.Until(() => Shown(game, "UI/Wait") && game.Text("UI/Wait/Desc") == "Respawn in");
             var player = NetworkObjectsManager.Instance.player;
             Assert.Equal(0, player.health);
             Assert.Equal(11, player.gameObject.layer);
             Assert.Contains("Bob", game.Text("WorldCanvas/Killing/Row(Clone)"));
             Assert.Equal(new ArrayList { bob.Wid, ann.Wid }, Next(client, "UIKilling"));
+            Assert.NotNull(Object.FindObjectOfType<ProjectorNetworkAsset>());
+            game.Until(() => Shown(game, "WorldCanvas/Effects/Effect(Clone)"));
+            game.Until(() => Object.FindObjectOfType<ProjectorNetworkAsset>() == null);
             game.Until(() => player.health == 100);
             Assert.Equal(8, player.gameObject.layer);
             game.Until(() => (player.transform.position - new Vector3(6, 0, 6)).magnitude < 0.01f);
+            game.Until(() => !Shown(game, "WorldCanvas/Effects/Effect(Clone)"));
         }
     }
 }
