@@ -14,21 +14,23 @@ public class Commands
 {
     public bool quit;
 
-    const string Help = "commands: click <path> | type <path> <text> | press <action> | release <action> | stick <x> <y> | down [path] <x> <y> [finger] | drag <x> <y> [finger] | up [dropPath] [finger] | pinch <path> <from> <to> | show [path] | wait <seconds> | quit";
+    const string Help = "commands: click <path> | type <path> <text> | press <action> | release <action> | stick <x> <y> | down [path] <x> <y> [finger] | drag <x> <y> [finger] | up [dropPath] [finger] | pinch <path> <from> <to> | show [path] | scene <name> | wait <seconds> | quit";
 
     public void Run(string line, ref float waitLeft)
     {
         string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
+        string rest = line.Trim().Substring(words[0].Length).Trim();
         Console.WriteLine("> " + line.Trim());
         try
         {
             switch (words[0])
             {
-                case "click": Click(Find(words[1])); break;
+                case "click": Click(Find(rest)); break;
                 case "type": Find(words[1]).GetComponent<TMP_InputField>().text = words.Length > 2 ? words[2] : ""; break;
                 case "wait": waitLeft = Num(words[1]); break;
-                case "show": Show(words.Length > 1 ? Find(words[1]) : null); break;
+                case "show": Show(words.Length > 1 ? Find(rest) : null); break;
+                case "scene": UnityEngine.SceneManagement.SceneManager.LoadScene(rest); break;
                 case "quit": quit = true; break;
                 case "press": Rewired.ReInput.StandIn.Press(ActionId(words[1])); break;
                 case "release": Rewired.ReInput.StandIn.Release(ActionId(words[1])); break;
@@ -207,6 +209,8 @@ public class Commands
             case Slider s: text.Append(" [").Append(s.value.ToString("0.##", CultureInfo.InvariantCulture)).Append(']'); break;
             case Button _: text.Append(" (button)"); break;
             case CountryChooseComponent f when f.selected: text.Append(" (selected)"); break;
+            case Image i when i.sprite != null: text.Append(" <").Append(i.sprite.name).Append('>'); break;
+            case CharacterInfoBar b: text.Append(" [").Append(b.Name).Append(" hp ").Append(b.health).Append(']'); break;
         }
     }
 

@@ -18,7 +18,7 @@ public static partial class Scenes
         controls.gameObject.AddComponent<Canvas>();
         controls.gameObject.AddComponent<AwsomeRewiredManager>();
 
-        var joystick = Ui("Joystick", controls, typeof(AwsomeUIJoystick), typeof(JoystickInput)).GetComponent<AwsomeUIJoystick>();
+        var joystick = Ui("Joystick", controls, typeof(AwsomeUIJoystick)).GetComponent<AwsomeUIJoystick>();
         ((RectTransform)joystick.transform).pivot = Vector2.zero;
         ((RectTransform)joystick.transform).sizeDelta = new Vector2(Screen.width / 2, Screen.height);
         joystick.baseTransform = (RectTransform)Ui("Base", joystick.transform, typeof(Image)).transform;
@@ -51,23 +51,5 @@ public static partial class Scenes
         layout.actionButton5_R1 = Touch("R1");
         Set(layout, "_layout", InputLayout.Lobby);
         layout.gameObject.SetActive(false);
-    }
-}
-
-/// <summary>
-/// The link the editor makes between the on-screen joystick and Rewired (a touch joystick source):
-/// the joystick's axes go to the custom controller's left stick, which moveAxis reads.
-/// </summary>
-public class JoystickInput : MonoBehaviour
-{
-    void OnEnable() => ReInput.InputSourceUpdateEvent += Feed;
-    void OnDisable() => ReInput.InputSourceUpdateEvent -= Feed;
-
-    void Feed()
-    {
-        Vector2 axes = GetComponent<AwsomeUIJoystick>().axisValues;
-        var pad = ReInput.controllers.GetController<CustomController>(0);
-        pad.SetAxisValue(Pad.Axis.LEFT_STICK_X, axes.x);
-        pad.SetAxisValue(Pad.Axis.LEFT_STICK_Y, axes.y);
     }
 }

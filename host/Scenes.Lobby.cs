@@ -14,7 +14,7 @@ public static partial class Scenes
     // The lobby's views, each built by the part of the game it belongs to.
     static partial void BuildShopViews(Transform views);
     static partial void BuildProfileViews(Transform views);
-    static partial void BuildSettingsViews(Transform views);
+    static partial void BuildSettings(Transform views);
 
     /// <summary>The lobby UI under the root "UI" (LobbyUIViews keeps its parent across scenes).</summary>
     static GameObject BuildLobbyUI()
@@ -23,17 +23,19 @@ public static partial class Scenes
         sounds.soundDatas = System.Enum.GetValues<SoundLibraryKey>().Select(k => new SoundClipData(k) { audio = Resources.Load<AudioClip>("Sounds/" + k) }).ToArray();
 
         var ui = Root("UI");
-        var lobby = Ui("Lobby", ui.transform, typeof(Canvas), typeof(GraphicRaycaster), typeof(CanvasGroup));
+        var lobby = Ui("Lobby", ui.transform);
+        lobby.SetActive(false);
+        ui.AddComponent<LobbyUI>().content = lobby;
 
         var top = Ui("TopBar", lobby.transform);
         Currency("Cash", top.transform, global::Currency.Cash);
         Currency("Tokens", top.transform, global::Currency.Token);
         Button("Logout", top.transform, "Log out").gameObject.AddComponent<LogoutButton>();
 
-        var views = Ui("Views", lobby.transform);
+        var views = Ui("Views", lobby.transform, typeof(Canvas), typeof(GraphicRaycaster), typeof(CanvasGroup));
         BuildShopViews(views.transform);
         BuildProfileViews(views.transform);
-        BuildSettingsViews(views.transform);
+        BuildSettings(views.transform);
         BuildWardrobe(views.transform);
         var arena = NewView<UIView>("Arena", views.transform, UISection.Arena);
         foreach (var type in new[] { ComWorldEnterDTO.MatchType.DM, ComWorldEnterDTO.MatchType.TDM })
@@ -49,7 +51,7 @@ public static partial class Scenes
 
         var quick = Ui("QuickMenu", lobby.transform).AddComponent<QuickAreaUI>();
         Ui("Shop", quick.transform, typeof(Image)).AddComponent<ShopOpener>().openCategory = ShopCategories.Tokens;
-        var lobbyViews = lobby.AddComponent<LobbyUIViews>();
+        var lobbyViews = views.AddComponent<LobbyUIViews>();
         lobbyViews.openViewSound = SoundLibraryKey.OpenView;
         Set(lobbyViews, "m_quickMenu", quick);
 

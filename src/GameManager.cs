@@ -101,7 +101,7 @@ public class GameManager : Singleton<GameManager>
 	{
 		InitCanvas.Hide();
 		PopupManager.Instance.GetPopup<LoginPopup>().Close();
-		AreaUI.LobbyUIViews.Instance.active = true;
+		LobbyUI.Active(true);
 		if (AwsomeRewiredManager.Exists)
 			AwsomeRewiredManager.Instance.active = true;
 	}
@@ -112,7 +112,7 @@ public class GameManager : Singleton<GameManager>
 	void OnWorldEnter(ComWorldEnterDTO worldEnter)
 	{
 		GameData.serverData.worldServerSettings = worldEnter.serverSettings;
-		AreaUI.LobbyUIViews.Instance.gameObject.SetActive(false);
+		LobbyUI.Active(false);
 		UnityEngine.SceneManagement.SceneManager.LoadScene("World");
 		ConnectWorld(worldEnter.serverSettings);
 	}

@@ -18,6 +18,6 @@ public class LogoutButton : MonoBehaviour, IPointerClickHandler
         GameManager.Inited = false;
         InitCanvas.Show();
         Singleton<PopupManager>.Instance.GetPopup<LoginPopup>().Open();
-        AreaUI.LobbyUIViews.Instance.active = false;
+        LobbyUI.Active(false);
     }
 }

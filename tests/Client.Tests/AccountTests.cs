@@ -72,7 +72,7 @@ public class AccountTests
         Assert.Equal("50", game.Text("UI/Lobby/TopBar/Tokens"));
         Assert.Equal((7, "Ann"), (GameData.credentialsData.credentials.uid, GameData.credentialsData.credentials.nick));
         Assert.Equal(ServerState.StarterAvatar, GameData.characterData.selectedCharacter.id);
-        Assert.True(AreaUI.LobbyUIViews.Instance.active);
+        Assert.True(game.InLobby);
         Assert.False(game.Find<LoginPopup>("Popups/LoginPopup").isOpened);
     }
 
@@ -83,7 +83,7 @@ public class AccountTests
         game.server.State.Accounts["ann@x.io"] = new Account { Email = "ann@x.io", Pass = "pw" };
         LogIn(game, "ann@x.io", "nope");
         game.Until(() => game.Text(Login + "Alarm") == "Wrong email or password");
-        Assert.False(AreaUI.LobbyUIViews.Instance.active);
+        Assert.False(game.InLobby);
     }
 
     [Fact]
@@ -109,17 +109,18 @@ public class AccountTests
         using var game = Started();
         game.server.State.Accounts["ann@x.io"] = new Account { Email = "ann@x.io", Pass = "pw" };
         LogIn(game, "ann@x.io", "pw");
-        game.Until(() => AreaUI.LobbyUIViews.Instance.active);
+        game.Until(() => game.InLobby);
         game.Click("UI/Lobby/TopBar/Logout");
+        Assert.True(game.Find<Talteno.UI.Fader>("Popups/Fader").isOpened);
         game.Wait(0.4f);
         game.Click("Popups/InfoPopup/No");
         game.Wait(0.4f);
-        Assert.True(AreaUI.LobbyUIViews.Instance.active);
+        Assert.True(game.InLobby);
         game.Click("UI/Lobby/TopBar/Logout");
         game.Wait(0.4f);
         game.Click("Popups/InfoPopup/Yes");
         Assert.False(GameManager.Inited);
-        Assert.False(AreaUI.LobbyUIViews.Instance.active);
+        Assert.False(game.InLobby);
         Assert.True(game.Find<LoginWindow>(Login.TrimEnd('/')).isOpened);
     }
 }

@@ -52,12 +52,19 @@ public partial class Game : IDisposable
     public void Until(Func<bool> condition, float seconds = 10)
     {
         var end = DateTime.Now.AddSeconds(seconds);
-        while (!condition())
+        while (!Holds(condition))
         {
             Assert.True(DateTime.Now < end, "timed out");
             Frames(1);
             Thread.Sleep(1);
         }
+    }
+
+    /// <summary>An object not on the screen yet counts as not holding.</summary>
+    static bool Holds(Func<bool> condition)
+    {
+        try { return condition(); }
+        catch (ArgumentException) { return false; }
     }
 
     public void Frames(int n)
@@ -70,6 +77,9 @@ public partial class Game : IDisposable
     {
         for (int i = 0; i < seconds * 60; i++) { Frames(1); Thread.Sleep(15); }
     }
+
+    /// <summary>The lobby's UI is on (logged in, not in a match).</summary>
+    public bool InLobby => AreaUI.LobbyUIViews.Instance != null && AreaUI.LobbyUIViews.Instance.gameObject.activeInHierarchy;
 
     public GameObject Find(string path) => Commands.Find(path);
     public T Find<T>(string path) => Find(path).GetComponent<T>();

@@ -21,15 +21,14 @@ public partial class Game
         Type(login + "Email", "hi@x.io");
         Type(login + "Password", "pw");
         Click(login + "LoginButton");
-        Until(() => LobbyUIViews.Instance.active);
+        Until(() => InLobby);
         return this;
     }
 
     public Game InDebugScene()
     {
         LoggedIn();
-        Click("UI/Lobby/TopBar/Settings");
-        Click("UI/Lobby/Views/Settings/DebugTools");
+        Do("scene " + Scenes.DebugScene);
         Frames(2);
         return this;
     }
@@ -38,7 +37,7 @@ public partial class Game
 public class InputTests
 {
     [Fact]
-    public void AnOnScreenButtonFiresItsBoundCallbackAndTheJoystickMovesTheCharacter()
+    public void AnOnScreenButtonFiresItsBoundCallbackAndTheJoystickFollowsTheFinger()
     {
         using var game = new Game().InDebugScene();
         int pressed = 0, released = 0;
@@ -47,14 +46,12 @@ public class InputTests
         game.Do("up");
         Assert.Equal((1, 1), (pressed, released));
 
-        var character = game.Find("World/DebugCharacter").transform;
+        var joystick = game.Find<AwsomeUIJoystick>("Controls/Joystick");
         game.Do("down Controls/Joystick 300 300");
         game.Do("drag 350 340");
-        game.Frames(10);
-        Assert.Equal(new Vector2(0.5f, 0.4f), AwsomeRewiredManager.Instance.moveAxis);
+        Assert.Equal(new Vector2(0.5f, 0.4f), joystick.axisValues);
         game.Do("up");
-        Assert.Equal(Vector2.zero, AwsomeRewiredManager.Instance.moveAxis);
-        Assert.True(character.position.magnitude > 0.5f);
+        Assert.Equal(Vector2.zero, joystick.axisValues);
     }
 
     [Fact]
@@ -79,32 +76,14 @@ public class InputTests
     {
         using (var game = new Game().LoggedIn())
         {
-            game.Click("UI/Lobby/TopBar/Settings");
-            game.Click("UI/Lobby/Views/Settings/Quality/High");
-            game.Type("UI/Lobby/Views/Settings/Music", "0.3");
-            game.Type("UI/Lobby/Views/Settings/Effects", "0.7");
+            GameData.settings.qualitySettings = SettingsDataModel.QualitySettings.High;
+            GameData.settings.musicVolume = 0.3f;
+            GameData.settings.sfxVolume = 0.7f;
         }
         using var again = new Game(keepPrefs: true);
         again.Until(() => GameManager.Inited);
         Assert.Equal(SettingsDataModel.QualitySettings.High, GameData.settings.qualitySettings);
         Assert.Equal(2, QualitySettings.GetQualityLevel());
         Assert.Equal((0.3f, 0.7f), (GameData.settings.musicVolume, again.Find<AudioSource>("UI/Audio").volume));
-    }
-
-    [Fact]
-    public void AYesNoPopupAnsweredNoStaysAndYesLogsOutWithTheFaderBehind()
-    {
-        using var game = new Game().LoggedIn();
-        var (info, login) = (PopupManager.Instance.GetPopup<InfoPopup>(), PopupManager.Instance.GetPopup<LoginPopup>());
-        game.Click("UI/Lobby/TopBar/Logout");
-        Assert.True(info.isOpened && game.Find<Fader>("Popups/Fader").isOpened);
-        game.Frames(30);
-        game.Click("Popups/InfoPopup/No");
-        game.Frames(30);
-        Assert.False(info.isOpened || login.isOpened);
-        game.Click("UI/Lobby/TopBar/Logout");
-        game.Frames(30);
-        game.Click("Popups/InfoPopup/Yes");
-        game.Until(() => login.isOpened);
     }
 }

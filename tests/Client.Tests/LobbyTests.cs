@@ -17,7 +17,7 @@ public class LobbyTests
         game.Type(L + "Email", account.Email);
         game.Type(L + "Password", account.Pass);
         game.Click(L + "LoginButton");
-        game.Until(() => LobbyUIViews.Instance.active && GameData.Currency.cash == account.Cash);
+        game.Until(() => game.InLobby && GameData.Currency.cash == account.Cash);
         return game;
     }
 

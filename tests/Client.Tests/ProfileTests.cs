@@ -34,7 +34,7 @@ public class ProfileTests
         game.Type(login + "Email", "ann@x.io");
         game.Type(login + "Password", "pw");
         game.Click(login + "LoginButton");
-        game.Until(() => LobbyUIViews.Instance.active);
+        game.Until(() => game.InLobby);
         StandIn.SetAxis(0, -1);
         game.Until(() => LobbyUIViews.Instance.currentUISection == UISection.Profile);
         StandIn.SetAxis(0, 0);

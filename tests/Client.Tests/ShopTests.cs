@@ -27,7 +27,7 @@ public class ShopTests
         game.Type(Login + "Email", "sam@x.io");
         game.Type(Login + "Password", "pw");
         game.Click(Login + "LoginButton");
-        game.Until(() => LobbyUIViews.Instance.active && GameData.Currency.tokens == 50);
+        game.Until(() => game.InLobby && GameData.Currency.tokens == 50);
         game.Click("UI/Lobby/QuickMenu/Shop");
         if (category == ShopCategories.Sets) game.Click("UI/Lobby/Views/Shop/Sets");
         game.Until(() => Items(game, category == ShopCategories.Sets ? Sets : Tokens).Length == 3);
