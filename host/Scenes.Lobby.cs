@@ -81,6 +81,7 @@ public static partial class Scenes
         view.cameraData = new CameraData { position = WardrobeSpot + new Vector3(0, 1.5f, 4), rotation = new Vector3(10, 180, 0) };
         var window = Ui("Window", view.transform).AddComponent<CharacterChooseWindow>();
         window.selectedSound = SoundLibraryKey.CharacterSelected;
+        Set(window, "TouchPanel", Ui("TouchPanel", window.transform).AddComponent<AwsomeTouchPanel>());
         Button("PreviousModel", window.transform, "<").onClick.AddListener(window.PreviousModelIndex);
         Set(window, "CharacterName", Text("ModelName", window.transform));
         Button("NextModel", window.transform, ">").onClick.AddListener(window.NextModelIndex);

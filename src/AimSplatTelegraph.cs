@@ -8,7 +8,7 @@ using Werewolf.StatusIndicators;
 public class AimSplatTelegraph : SplatTelegraph
 {
     private Vector2 m_direction = Vector2.zero;
-    private Vector3 m_forward = Vector3.forward;
+    protected Vector3 m_forward = Vector3.forward;
 
     public override ScalingType scaling { get { return ScalingType.LengthOnly; } }
 
@@ -41,18 +41,14 @@ public class AimSplatTelegraph : SplatTelegraph
             m_tmpResults = new Collider[results.Length];
 
         foundLength = Physics.OverlapSphereNonAlloc(transform.position, range, m_tmpResults, groundAndUnits);
-        // A line without width still takes targets within one unit of it.
-        float halfWidth = Mathf.Max(width * 0.5f, 1f);
 
         nextInRange = 0;
         for (var i = 0; i < foundLength; i++)
         {
             m_cachedInRangeObjectPosition = m_tmpResults[i].transform.position;
             Vector3 offset = m_cachedInRangeObjectPosition - transform.position;
-            float along = Vector3.Dot(offset, m_forward);
             offset.y = 0f;
-            if (along >= 0f && Mathf.Abs(transform.position.y - m_cachedInRangeObjectPosition.y) < verticalAcceptableDifference
-                && (offset - m_forward * along).magnitude <= halfWidth)
+            if (Mathf.Abs(transform.position.y - m_cachedInRangeObjectPosition.y) < verticalAcceptableDifference && Inside(offset))
             {
                 results[nextInRange] = m_tmpResults[i];
                 nextInRange++;
@@ -60,6 +56,16 @@ public class AimSplatTelegraph : SplatTelegraph
         }
 
         return nextInRange;
+    }
+
+    /// <summary>
+    /// Ahead of this object and within half the width of the line; a line without width still
+    /// takes targets within one unit of it.
+    /// </summary>
+    protected virtual bool Inside(Vector3 offset)
+    {
+        float along = Vector3.Dot(offset, m_forward);
+        return along >= 0f && (offset - m_forward * along).magnitude <= Mathf.Max(width * 0.5f, 1f);
     }
 
     /// <summary>
