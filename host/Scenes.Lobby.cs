@@ -95,6 +95,11 @@ public static partial class Scenes
         skills.Skill1 = Skill("Skill1", skills.transform);
         skills.Skill2 = Skill("Skill2", skills.transform);
         skills.Skill3 = Skill("Skill3", skills.transform);
+        var info = Ui("SkillInfo", window.transform).AddComponent<WindowInfo>();
+        info.Window = Ui("Window", info.transform);
+        info.Icon = Ui("Icon", info.Window.transform, typeof(Image)).GetComponent<Image>();
+        (info.Name, info.Desc) = (Text("Name", info.Window.transform), Text("Desc", info.Window.transform));
+        info.Window.SetActive(false);
 
         var skins = Ui("Skins", window.transform);
         var skinScroll = skins.AddComponent<CharacterScrollView>();
@@ -131,6 +136,11 @@ public static partial class Scenes
     }
 
     static readonly Vector3 WardrobeSpot = new Vector3(4, 0, 4);
+
+    public const string Lobby = "Lobby";
+
+    /// <summary>The lobby's scene alone, loaded when the player comes back from a match (called from Register()).</summary>
+    public static void RegisterLobby() => UnityEngine.SceneManagement.SceneManager.RegisterScene(Lobby, BuildLobbyScene);
 
     /// <summary>
     /// The lobby's scene objects, live before the UI so LobbyUIViews finds them when it starts. The

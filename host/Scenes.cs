@@ -20,6 +20,7 @@ public static partial class Scenes
     {
         SceneManager.RegisterScene(First, BuildInit);
         RegisterWorld();
+        RegisterLobby();
         RegisterDebug();
     }
 

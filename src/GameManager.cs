@@ -22,6 +22,7 @@ public class GameManager : Singleton<GameManager>
 		ComEventSystem.OnInit += OnInit;
 		ComEventSystem.OnLoginSuccess += OnLoginSuccess;
 		ComEventSystem.OnWorldEnter += OnWorldEnter;
+		ComEventSystem.OnPing += OnPing;
 	}
 
 	void Start()
@@ -41,8 +42,12 @@ public class GameManager : Singleton<GameManager>
 		ComEventSystem.OnInit -= OnInit;
 		ComEventSystem.OnLoginSuccess -= OnLoginSuccess;
 		ComEventSystem.OnWorldEnter -= OnWorldEnter;
+		ComEventSystem.OnPing -= OnPing;
 		if (_world != null)
+		{
 			_world.OnConnected -= OnWorldConnected;
+			_world.OnDisconnected -= OnWorldLeft;
+		}
 		if (_master != null)
 		{
 			_master.OnConnected -= OnMasterConnected;
@@ -122,13 +127,53 @@ public class GameManager : Singleton<GameManager>
 		_world = NetworkClientManager.Instance.servers[ServerType.World];
 		_world.OnConnected -= OnWorldConnected;
 		_world.OnConnected += OnWorldConnected;
+		_world.OnDisconnected -= OnWorldLeft;
+		_world.OnDisconnected += OnWorldLeft;
 		Logger.Log("Connecting to the world server " + settings);
 		_world.Connect(settings.Host, settings.Port);
 	}
 
 	void OnWorldConnected(ServerType serverType)
 	{
-		Dispatcher.InvokeAsync(() => NetworkClientManager.Instance.SendCommandServer(ServerType.World, new WorldEnterCommand(GameData.credentialsData.credentials)));
+		Dispatcher.InvokeAsync(() =>
+		{
+			NetworkClientManager.Instance.SendCommandServer(ServerType.World, new WorldEnterCommand(GameData.credentialsData.credentials));
+			StartCoroutine(PingWorld());
+		});
+	}
+
+	/// <summary>
+	/// The match is left (its end, a leave button, a lost connection): back to the lobby's scene and UI.
+	/// </summary>
+	void OnWorldLeft(ServerType serverType)
+	{
+		Dispatcher.InvokeAsync(() =>
+		{
+			UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
+			LobbyUI.Active(true);
+		});
+	}
+
+	private float _pingSent;
+
+	/// <summary>
+	/// While in the world, PingCommand [the client's time] every few seconds; OnPing logs the round trip.
+	/// </summary>
+	IEnumerator PingWorld()
+	{
+		PingCommand ping = new PingCommand();
+		while (_world.connected)
+		{
+			_pingSent = Time.unscaledTime;
+			ping.SetTime(_pingSent);
+			NetworkClientManager.Instance.SendCommandServer(ServerType.World, ping);
+			yield return new WaitForSeconds(5);
+		}
+	}
+
+	void OnPing(ComPingDTO ping)
+	{
+		Logger.Log("Ping " + (int)((Time.unscaledTime - _pingSent) * 1000) + " ms");
 	}
 
 	public void LoginToMasterServer(CredentialsDTO credentials)

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the console program. Usage: Server [--port N] [--http N] [--world N]
-// (defaults 7700 and 7780); runs until standard input closes or Ctrl+C.
+// [--match seconds of a match's fight] (defaults 7700, 7780, 7701, 300); runs until standard input closes or Ctrl+C.
 using System;
 using System.Threading;
 
@@ -13,6 +13,7 @@ public static class Program
             if (args[i] == "--port") port = int.Parse(args[i + 1]);
             else if (args[i] == "--http") http = int.Parse(args[i + 1]);
             else if (args[i] == "--world") world = int.Parse(args[i + 1]);
+            else if (args[i] == "--match") GameServer.MatchLengthMs = int.Parse(args[i + 1]) * 1000;
         }
         var server = new GameServer();
         server.Start(port, http, world);

@@ -16,7 +16,7 @@ public class WorldPlayer
     public Account Account;
     public Session Session;
     public Fighter Model;
-    public int Wid, Side, Hp;
+    public int Wid, Side, Hp, Kills, Deaths, Points, Cash;
     public float X, Z;
     public short Rot;
     public DateTime LastMove = DateTime.Now;
@@ -61,7 +61,7 @@ public partial class ServerState
 
 public partial class GameServer
 {
-    /// <summary>The fall (KO) follows the fatal hit after FallMs; the fallen waits RespawnMs.</summary>
+    /// <summary>The fall (KO) follows the fatal hit after FallMs; the fallen waits RespawnMs; the fight lasts MatchLengthMs.</summary>
     public static int FallMs = 300, RespawnMs = 5000, MatchLengthMs = 5 * 60 * 1000;
     public static readonly (float x, float z)[] SpawnPoints = { (-6, -6), (6, 6), (-6, 6), (6, -6) };
 
@@ -94,6 +94,7 @@ public partial class GameServer
     partial void StopWorld()
     {
         _world?.Stop();
+        foreach (var m in State.Matches.Values) m.Clock?.Dispose();
     }
 
     /// <summary>World connections read the same frames and keys; one that ends leaves its match.</summary>
@@ -121,20 +122,21 @@ public partial class GameServer
         State.Texts["RespawnWait"] = "Respawn in";
         State.Texts["WorldExitWrongToken"] = "Your session has expired";
         State.Texts["WorldExitNoMatch"] = "You are not in this match";
+        AddMatchTexts();
     }
 
     static Match MatchOf(WorldPlayer f, ServerState state) => state.Matches.Values.First(m => m.InWorld.Contains(f));
 
     /// <summary>
     /// WorldEnter [uid, token] -> woInfo [rows of every player in the match], Skills [model, skill
-    /// rows], Zegar [2, ms left]; the others get woInfo [the new row]. A wrong token or no match:
-    /// WorldExit [reason key].
+    /// rows], Zegar [phase, ms left]; the others get woInfo [the new row]; everyone the score. A
+    /// wrong token or no match not over yet: WorldExit [reason key].
     /// </summary>
     void WorldEnter(Session s, ArrayList p)
     {
         var account = State.Accounts.Values.FirstOrDefault(a => a.Uid == (int)p[0] && a.Token == (string)p[1]);
         if (account == null) { s.Send("WorldExit", "WorldExitWrongToken"); return; }
-        var match = State.Matches.Values.FirstOrDefault(m => m.Players.Contains(account));
+        var match = State.Matches.Values.FirstOrDefault(m => m.Players.Contains(account) && m.Phase < 4);
         if (match == null) { s.Send("WorldExit", "WorldExitNoMatch"); return; }
 
         var f = match.InWorld.Find(x => x.Account == account);
@@ -144,8 +146,8 @@ public partial class GameServer
             var spawn = SpawnPoints[i % SpawnPoints.Length];
             var model = State.Fighters.First(x => x.Name == account.Selected.Split('_')[0]);
             f = new WorldPlayer { Account = account, Model = model, Hp = model.HP, Wid = State.NextWid++, X = spawn.x, Z = spawn.z, Side = match.Type == "TDM" ? i % 2 + 1 : i + 1 };
-            if (match.InWorld.Count == 0) match.Started = DateTime.Now;
             match.InWorld.Add(f);
+            if (match.Phase == 0) StartClock(match);
         }
         f.Session = s;
         s.Player = f;
@@ -154,9 +156,10 @@ public partial class GameServer
         var skills = new ArrayList { f.Model.Name };
         foreach (var skill in Skills[f.Model.Name]) skills.Add(skill.ToRow());
         s.Send("Skills", skills.ToArray());
-        s.Send("Zegar", 2, Math.Max(0, MatchLengthMs - (int)(DateTime.Now - match.Started).TotalMilliseconds));
+        s.Send("Zegar", match.Phase, MsLeft(match));
         foreach (var o in match.InWorld)
             if (o != f) Send(o, "woInfo", Row(match, f));
+        SendScore(match);
     }
 
     /// <summary>A woInfo row: [match id, uid, wid, 0, side, avatar id, user name, x, y, z, health percent].</summary>
@@ -208,7 +211,7 @@ public partial class GameServer
 
     /// <summary>
     /// Attack [button, x, y] (direction on the ground; zero: any). Refused while the button cools
-    /// down or the attacker is down. Else: Anim and RunFX [attacker, anim] to everyone, CoolDown
+    /// down, the attacker is down or the fight is not on. Else: Anim and RunFX [attacker, anim] to everyone, CoolDown
     /// [button, ms] to the attacker, a circle skill's AreaMarker for a second (Spawn, RemoveWO);
     /// the nearest other living player (of another side) in the skill's reach is hit: Attack
     /// [attacker, target, button, damage], Heal [target, -damage, health], Effect [target, key,
@@ -220,13 +223,13 @@ public partial class GameServer
         short button = (short)p[0];
         float dx = (float)p[1], dz = (float)p[2];
         var skill = Skills[f.Model.Name][button];
-        if (f.Hp <= 0 || f.Ready.TryGetValue(button, out var ready) && ready > DateTime.Now)
+        var match = MatchOf(f, State);
+        if (match.Phase != 2 || f.Hp <= 0 || f.Ready.TryGetValue(button, out var ready) && ready > DateTime.Now)
         {
             Log(f.Account.Nick + " button " + button + " refused");
             return;
         }
         f.Ready[button] = DateTime.Now.AddMilliseconds(skill.CoolDownMs);
-        var match = MatchOf(f, State);
         float length = (float)Math.Sqrt(dx * dx + dz * dz);
         if (length > 0.001f) f.Rot = (short)Math.Round(Math.Atan2(dx, dz) * 180 / Math.PI);
 
@@ -271,7 +274,7 @@ public partial class GameServer
 
     /// <summary>
     /// At 0 health: Anim [victim, KO], Move [its row, Dead] and UIKilling [killer, victim] to
-    /// everyone, Wait ["RespawnWait", ms] to the victim; after it the victim respawns at the spawn
+    /// everyone, the score (WorldMatch.cs), Wait ["RespawnWait", ms] to the victim; after it the victim respawns at the spawn
     /// point farthest from the others with full health: Respawn [wid, Idle], Heal, Move, and its
     /// effects cleared (Effect [wid, key, 0]).
     /// </summary>
@@ -280,6 +283,7 @@ public partial class GameServer
         Broadcast(match, "Anim", victim.Wid, (short)7, 1f);
         Broadcast(match, "Move", MoveRow(victim));
         Broadcast(match, "UIKilling", killer.Wid, victim.Wid);
+        Scored(match, killer, victim);
         Send(victim, "Wait", "RespawnWait", RespawnMs);
         Later(RespawnMs, () =>
         {
@@ -310,13 +314,14 @@ public partial class GameServer
         });
     }
 
-    /// <summary>A world connection that ends drops its player: the others get RemoveWO [wid].</summary>
+    /// <summary>A world connection that ends drops its player from the match: the others get RemoveWO [wid].</summary>
     void Leave(Session s)
     {
         var f = s.Player;
         var match = State.Matches.Values.FirstOrDefault(m => m.InWorld.Contains(f));
         if (match == null || f.Session != s) return;
         match.InWorld.Remove(f);
+        match.Players.Remove(f.Account);
         Broadcast(match, "RemoveWO", f.Wid);
     }
 }

@@ -40,7 +40,7 @@ public class StartTests
     public void EveryValueTypeCrossesTheWireBothWays()
     {
         var server = new GameServer();
-        server.Start(0, 0);
+        server.Start(0, 0, 0);
         var client = new uJalveviaClient(0);
         try
         {

@@ -6,14 +6,15 @@ using Xunit;
 public class WorldTests
 {
     /// <summary>Ann logs in through the login window; Bob, the other player, is a raw client on the world port.</summary>
-    static (Game, Match, uJalveviaClient) InMatch(bool bobEnters = true)
+    internal static (Game, Match, uJalveviaClient) InMatch(bool bobEnters = true, int prepareMs = 0, int fightMs = 300000, string type = "DM")
     {
+        (GameServer.PrepareMs, GameServer.MatchLengthMs) = (prepareMs, fightMs);
         var game = new Game();
         var ann = new Account { Uid = 1, Email = "ann@x.io", Nick = "Ann", Pass = "pw" };
         var bob = new Account { Uid = 2, Email = "bob@x.io", Nick = "Bob", Pass = "pw", Token = "bob-token", Selected = "wrestler_red_1" };
         game.server.State.Accounts[ann.Email] = ann;
         game.server.State.Accounts[bob.Email] = bob;
-        var match = new Match { Id = 1, Map = "Arena", Type = "DM", Players = { ann, bob } };
+        var match = new Match { Id = 1, Map = "Arena", Type = type, Players = { ann, bob } };
         game.server.State.Matches[1] = match;
         game.Until(() => GameManager.Inited);
         game.Type("Popups/LoginPopup/Credentials/LoginWindow/Email", ann.Email);
@@ -21,7 +22,7 @@ public class WorldTests
         game.Click("Popups/LoginPopup/Credentials/LoginWindow/LoginButton");
         game.Until(() => GameData.credentialsData.credentials.uid == 1);
 
-        ComEventSystem.comWorldEnterArrayList = new ArrayList { "1", "Arena", "DM", "127.0.0.1", game.server.WorldPort };
+        ComEventSystem.comWorldEnterArrayList = new ArrayList { "1", "Arena", type, "127.0.0.1", game.server.WorldPort };
         game.Until(() => NetworkObjectsManager.Instance.player != null);
         var client = new uJalveviaClient(0);
         if (bobEnters) Enter(game, client, 2, "bob-token");
@@ -29,7 +30,7 @@ public class WorldTests
         return (game, match, client);
     }
 
-    static void Enter(Game game, uJalveviaClient client, int uid, string token)
+    internal static void Enter(Game game, uJalveviaClient client, int uid, string token)
     {
         client.Connect("127.0.0.1", game.server.WorldPort);
         Assert.True(System.Threading.SpinWait.SpinUntil(() => client.isConnected, 5000));
@@ -37,15 +38,15 @@ public class WorldTests
     }
 
     /// <summary>The raw client's next message of that kind.</summary>
-    static ArrayList Next(uJalveviaClient client, string com)
+    internal static ArrayList Next(uJalveviaClient client, string com)
     {
         while (client._Queue.TryTake(out GE ge, 5000))
             if (GE.pid2com(ge.PID) == com) return ge.AL;
         throw new Xunit.Sdk.XunitException("no " + com);
     }
 
-    static WorldPlayer Player(Match match, int uid) => match.InWorld.Single(f => f.Account.Uid == uid);
-    static bool Shown(Game game, string path)
+    internal static WorldPlayer Player(Match match, int uid) => match.InWorld.Single(f => f.Account.Uid == uid);
+    internal static bool Shown(Game game, string path)
     {
         try { return game.Find(path) != null; }
         catch (System.ArgumentException) { return false; }
