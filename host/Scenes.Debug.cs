@@ -56,7 +56,7 @@ public static partial class Scenes
     static void BuildEquipment(Transform parent)
     {
         var window = Ui("Equipment", parent, typeof(UIEquipmentWindow));
-        var cards = window.AddComponent<CardsDebug>();
+        var cards = window.AddComponent<DebugCards>();
         cards.selection = window.AddComponent<UICardSelectionManager>();
         cards.slots = Enumerable.Range(0, 4).Select(i =>
         {
@@ -123,43 +123,4 @@ public class Readout : MonoBehaviour
 {
     public Func<string> read;
     void Update() => GetComponent<TMP_Text>().text = read();
-}
-
-/// <summary>
-/// What the equipment screen's controller does with the card UI: makes a card for each of
-/// DebugDataProvider's cards, puts them in their slots (the filled slots) and the inventory, and
-/// puts a card in the slot it is dropped on or chosen for with the pad.
-/// </summary>
-public class CardsDebug : MonoBehaviour
-{
-    public UICard cardPrefab;
-    public UICardSlot[] slots, inventories;
-    public UICardSelectionManager selection;
-    public UIPadInputInstructions instructions;
-
-    void Start()
-    {
-        var cards = DebugDataProvider.FakeCardsDTOs().Select(dto =>
-        {
-            var card = Instantiate(cardPrefab);
-            card.name = "Card" + dto.id;
-            card.cardData = dto;
-            card.GetComponentInChildren<TMP_Text>().text = dto.name;
-            card.GetComponentInChildren<UICardStars>().stars = dto.stars;
-            return card;
-        }).ToList();
-        foreach (var filled in DebugDataProvider.FakeSlotsDTOs().Where(s => s.cardID != null && s.slotCategory < SlotCategory.Inventory))
-        {
-            var card = cards.First(c => c.cardData.id == filled.cardID);
-            slots[(int)filled.slotCategory].AssignCard(card, true);
-            cards.Remove(card);
-        }
-        inventories[0].AssignCard(cards.ToArray(), true);
-
-        var all = slots.Concat(inventories).ToArray();
-        foreach (var slot in all) slot.OnCardDrop += (s, card) => s.AssignCard(card);
-        selection.Init(all);
-        selection.OnSlotSelectionChoose += (slot, card) => slot.AssignCard(card);
-        instructions.SetInputInstructions(UICardSelectionManager.SelectionState.Empty);
-    }
 }
