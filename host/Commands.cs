@@ -210,6 +210,8 @@ public class Commands
             case Button _: text.Append(" (button)"); break;
             case CountryChooseComponent f when f.selected: text.Append(" (selected)"); break;
             case Image i when i.sprite != null: text.Append(" <").Append(i.sprite.name).Append('>'); break;
+            case IsometricCamera cam: text.Append(" zoom ").Append(cam.zoomPercent.ToString("0.##", CultureInfo.InvariantCulture)); break;
+            case LobbyCharacterController p: text.Append(" facing ").Append(p.transform.eulerAngles.y.ToString("0", CultureInfo.InvariantCulture)); break;
             case CharacterInfoBar b: text.Append(" [").Append(b.Name).Append(" hp ").Append(b.health).Append(']'); break;
         }
     }

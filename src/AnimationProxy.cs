@@ -19,22 +19,10 @@ public class AnimationProxy : MonoBehaviour
 
     public Action<ShootingHand> OnShootFX;
 
-    /// <summary>
-    /// The last animation run and its speed.
-    /// </summary>
-    public short animationID { get; private set; }
-    public float animationSpeed { get; private set; }
-
     public void RunAnimation(short animationID, float animationSpeed)
     {
-        this.animationID = animationID;
-        this.animationSpeed = animationSpeed;
-
         Animator animator = GetComponent<Animator>();
-        if (animator != null)
-        {
-            animator.SetFloat(ANIMATION_SPEED, animationSpeed);
-            animator.SetFloat(ANIMATION_ID, animationID);
-        }
+        animator.SetFloat(ANIMATION_SPEED, animationSpeed);
+        animator.SetFloat(ANIMATION_ID, animationID);
     }
 }

@@ -7,14 +7,10 @@ public class AttackedDataDTO
 {
 	public int attackerID;
 	public int targetID;
-	public short buttonID;
-	public int damage;
 
 	public AttackedDataDTO(ArrayList data)
 	{
 		attackerID = (int)data[0];
 		targetID = (int)data[1];
-		buttonID = (short)data[2];
-		damage = (int)data[3];
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CharacterInfoBar : MonoBehaviour
 {
-    public string Flag = string.Empty;
+    public string Flag;
     public string Name = string.Empty;
     public Color color;
     public int health;

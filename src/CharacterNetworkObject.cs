@@ -35,7 +35,6 @@ public class CharacterNetworkObject : MonoBehaviour, INetworkCharacterObject
             SetModel(_worldObjectInfo.avatarID);
             objectName = _worldObjectInfo.worldID.ToString();
             UpdatePosition(_worldObjectInfo.position);
-            infoBar.Flag = string.Empty;
             infoBar.Name = _worldObjectInfo.userName;
             SetInfoBarColorFromTeam();
             health = _worldObjectInfo.healthPercent;
@@ -45,7 +44,6 @@ public class CharacterNetworkObject : MonoBehaviour, INetworkCharacterObject
 
     public string objectName
     {
-        get { return gameObject.name; }
         set { gameObject.name = value; }
     }
 
@@ -166,10 +164,8 @@ public class CharacterNetworkObject : MonoBehaviour, INetworkCharacterObject
         m_model.transform.SetParent(transform);
         m_model.transform.localPosition = Vector3.zero;
         m_model.transform.localRotation = Quaternion.identity;
-        Animator animator = m_model.AddComponent<Animator>();
+        GetComponent<AutoMotionAnimation>().animator = m_model.AddComponent<Animator>();
         m_animationProxy = m_model.AddComponent<AnimationProxy>();
-        AutoMotionAnimation autoMotion = GetComponent<AutoMotionAnimation>();
-        if (autoMotion != null) autoMotion.animator = animator;
 
         renderers = m_model.GetComponentsInChildren<Renderer>(true);
         chFighter = new CharacterFighter(avatarID.Split(Constants.SEPARATOR)[0]);

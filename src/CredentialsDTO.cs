@@ -12,9 +12,6 @@ public class CredentialsDTO
 	public string token;
 	public int uid;
 
-	/// <summary>
-	/// Copies these values into target.
-	/// </summary>
 	public void Copy(CredentialsDTO target)
 	{
 		target.nick = nick;

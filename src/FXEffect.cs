@@ -7,8 +7,6 @@ using UnityEngine;
 public class FXEffect : MonoBehaviour
 {
     protected bool m_isMine;
-    protected Transform m_owner;
-    protected Transform m_otherTransform;
 
     private PoolMember _poolMember;
     protected PoolMember poolMember
@@ -34,7 +32,5 @@ public class FXEffect : MonoBehaviour
     public virtual void Initialize(bool isMine, Transform owner, Transform otherTransform)
     {
         m_isMine = isMine;
-        m_owner = owner;
-        m_otherTransform = otherTransform;
     }
 }

@@ -3,9 +3,9 @@
 /// </summary>
 public interface INetworkCharacterObject : INetworkObject
 {
-    WorldCharacterObjectInfoDTO worldObjectInfo { get; set; }
-    int health { get; set; }
-    int heal { get; set; }
+    WorldCharacterObjectInfoDTO worldObjectInfo { get; }
+    int health { set; }
+    int heal { set; }
     bool isMe { get; }
     bool isFriend { get; }
     void OnRunFX(int fxID);

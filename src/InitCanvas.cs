@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start canvas, holding the login and register windows (CredentialsController) under
-/// content; the canvas object itself is shown and hidden when content is not set.
+/// content.
 /// </summary>
 public class InitCanvas : MonoBehaviour
 {
@@ -17,13 +17,11 @@ public class InitCanvas : MonoBehaviour
 
 	public static void Show()
 	{
-		_this.target.SetActive(true);
+		_this.content.SetActive(true);
 	}
 
 	public static void Hide()
 	{
-		_this.target.SetActive(false);
+		_this.content.SetActive(false);
 	}
-
-	GameObject target => content != null ? content : gameObject;
 }

@@ -41,8 +41,6 @@ public class LobbyCharacterController : MonoBehaviour
         }
 
         m_outerPositionTransform = outer;
-        AutoMotionAnimation autoMotion = GetComponent<AutoMotionAnimation>();
-        if (autoMotion != null) autoMotion.enabled = outer == null;
         if (outer != null)
         {
             transform.position = outer.position;
@@ -65,9 +63,6 @@ public class LobbyCharacterController : MonoBehaviour
         m_model.transform.SetParent(transform);
         m_model.transform.localPosition = Vector3.zero;
         m_model.transform.localRotation = Quaternion.identity;
-        Animator animator = m_model.AddComponent<Animator>();
-        AutoMotionAnimation autoMotion = GetComponent<AutoMotionAnimation>();
-        if (autoMotion != null) autoMotion.animator = animator;
     }
 
     public void OnRotationDown(PointerEventData data)

@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class NetworkAsset : MonoBehaviour
 {
-    /// <summary>
-    /// Gives the object back to its pool (deactivates it).
-    /// </summary>
     public void ReturnToPool()
     {
         GetComponent<PoolMember>().ReturnToPool();

@@ -14,11 +14,7 @@ public class ShopWindow : MonoBehaviour
 
 	void Awake()
 	{
-		UIView view = GetComponentInParent<UIView>();
-		if (view != null)
-		{
-			view.OnStartOpening += OpenCategory;
-		}
+		GetComponentInParent<UIView>().OnStartOpening += OpenCategory;
 	}
 
 	void OpenCategory()
@@ -29,8 +25,6 @@ public class ShopWindow : MonoBehaviour
 
 	static void Toggle(UIOpenableElement window, bool open)
 	{
-		if (window == null)
-			return;
 		if (open)
 			window.Open();
 		else

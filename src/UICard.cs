@@ -12,7 +12,7 @@ public class UICard : MonoBehaviour, IDragHandler, IPointerUpHandler
     public CardDTO cardData;
     public Action<UICard> OnDragStart;
     public Action<UICard> OnHighLighted;
-    /// <summary>Shown while the card is highlighted (optional).</summary>
+    /// <summary>Shown while the card is highlighted.</summary>
     public GameObject highlight;
 
     private bool _dragging;
@@ -37,13 +37,13 @@ public class UICard : MonoBehaviour, IDragHandler, IPointerUpHandler
 
     public void Highlight()
     {
-        if (highlight != null) highlight.SetActive(true);
+        highlight.SetActive(true);
         OnHighLighted?.Invoke(this);
     }
 
     public void Deselect()
     {
-        if (highlight != null) highlight.SetActive(false);
+        highlight.SetActive(false);
     }
 
     public void OnDrag(PointerEventData eventData)

@@ -5,8 +5,8 @@ using UnityEngine.EventSystems;
 namespace AreaUI
 {
     /// <summary>
-    /// Toggle button: a click flips selected and raises OnClick; selectedMark, when set, shows
-    /// the selected state.
+    /// Toggle button: a click flips selected and raises OnClick; selectedMark shows the selected
+    /// state.
     /// </summary>
     public class SelectableTab : MonoBehaviour, IPointerClickHandler
     {
@@ -20,10 +20,7 @@ namespace AreaUI
             set
             {
                 _selected = value;
-                if (selectedMark != null)
-                {
-                    selectedMark.SetActive(value);
-                }
+                selectedMark.SetActive(value);
             }
         }
 

@@ -9,11 +9,8 @@ namespace AreaUI
 	{
 		public GameObject marker;
 
-		public bool isSelected { get; private set; }
-
 		public void Selected(bool value)
 		{
-			isSelected = value;
 			if (marker != null)
 			{
 				marker.SetActive(value);

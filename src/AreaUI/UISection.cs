@@ -9,7 +9,6 @@ namespace AreaUI
         Shop,
         Wardrobe,
         Profile,
-        Equipment,
         Arena
     }
 }

@@ -53,10 +53,7 @@ namespace Rewired
         public IEnumerable<ActionElementMap> ButtonMaps { get { return maps.FindAll(m => m.isButton); } }
     }
 
-    public abstract class Controller
-    {
-        public int id { get; internal set; }
-    }
+    public abstract class Controller { }
 
     /// <summary>Elements addressed by index: axes 0..3, buttons 0..7 (see ReInput.BuildMap).</summary>
     public class CustomController : Controller

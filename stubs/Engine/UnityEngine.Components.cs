@@ -85,8 +85,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
     }
 
     /// <summary>Plain geometry over the world-axis bounds of the enabled colliders in the scene.</summary>
@@ -167,14 +165,14 @@ namespace UnityEngine
     public class Shader : Object
     {
         private static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
-        internal static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
         public static int PropertyToID(string name)
         {
             lock (ids) { if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1; return id; }
         }
         public static Shader Find(string name) => new Shader { name = name };
-        public static void SetGlobalFloat(string name, float value) => globals[name] = value;
-        public static void SetGlobalVector(string name, Vector4 value) => globals[name] = value;
+        /// <summary>There is no rendering here: global values go nowhere.</summary>
+        public static void SetGlobalFloat(string name, float value) { }
+        public static void SetGlobalVector(string name, Vector4 value) { }
     }
 
     /// <summary>Property values by id. There are no shader files, so every property is taken as present.</summary>
@@ -182,11 +180,9 @@ namespace UnityEngine
     {
         private static readonly int ColorId = Shader.PropertyToID("_Color"), MainTexId = Shader.PropertyToID("_MainTex");
         private Dictionary<int, object> values = new Dictionary<int, object>();
-        private Shader shader;
 
-        private Material() { }
-        public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
-        public Material(Material source) { shader = source.shader; name = source.name; values = new Dictionary<int, object>(source.values); }
+        public Material(Shader shader) { name = shader?.name ?? ""; }
+        public Material(Material source) { name = source.name; values = new Dictionary<int, object>(source.values); }
 
         public Color color { get => GetColor(ColorId); set => SetColor(ColorId, value); }
         public Texture mainTexture { get => values.TryGetValue(MainTexId, out var t) ? (Texture)t : null; set => values[MainTexId] = value; }
@@ -196,7 +192,6 @@ namespace UnityEngine
         public Color GetColor(int id) => values.TryGetValue(id, out var v) ? (Color)v : new Color(1, 1, 1);
         public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
         public void SetColor(int id, Color value) => values[id] = value;
-        public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
         public float GetFloat(int id) => values.TryGetValue(id, out var v) ? (float)v : 0f;
         public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
         public void SetFloat(int id, float value) => values[id] = value;
@@ -248,15 +243,13 @@ namespace UnityEngine
         public bool interactable = true, blocksRaycasts = true;
     }
 
+    /// <summary>There is no rendering here: what is submitted goes nowhere.</summary>
     public class CanvasRenderer : Component
     {
-        private readonly List<Material> mats = new List<Material>();
-        internal Mesh mesh;
-        internal Texture texture;
-        public int materialCount { get => mats.Count; set { while (mats.Count < value) mats.Add(null); if (mats.Count > value) mats.RemoveRange(value, mats.Count - value); } }
-        public void SetMaterial(Material material, int index) { if (materialCount <= index) materialCount = index + 1; mats[index] = material; }
-        public void SetMesh(Mesh mesh) => this.mesh = mesh;
-        public void SetTexture(Texture texture) => this.texture = texture;
+        public int materialCount { get; set; }
+        public void SetMaterial(Material material, int index) { }
+        public void SetMesh(Mesh mesh) { }
+        public void SetTexture(Texture texture) { }
     }
 
     public class AudioSource : Behaviour
@@ -270,13 +263,11 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object { }
     public class AnimatorOverrideController : RuntimeAnimatorController { }
 
-    /// <summary>Keeps the parameter values it is given.</summary>
+    /// <summary>There is no animation here: parameter values go nowhere.</summary>
     public class Animator : Behaviour
     {
-        private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         public static int StringToHash(string name) => Shader.PropertyToID(name);
-        public void SetFloat(int id, float value) => floats[id] = value;
-        public float GetFloat(int id) => floats.TryGetValue(id, out var v) ? v : 0f;
+        public void SetFloat(int id, float value) { }
     }
 
     /// <summary>Play starts the system; it is alive for main.duration (scaled by simulationSpeed), children included.</summary>
@@ -314,7 +305,7 @@ namespace UnityEngine
     public class AssetBundleManifest : Object
     {
         private string[] bundles;
-        private AssetBundleManifest() { }        internal AssetBundleManifest(string[] bundles) { this.bundles = bundles; name = "AssetBundleManifest"; }
+        internal AssetBundleManifest(string[] bundles) { this.bundles = bundles; name = "AssetBundleManifest"; }
         public string[] GetAllAssetBundles() => bundles.ToArray();
         /// <summary>Bundles named "name.variant".</summary>
         public string[] GetAllAssetBundlesWithVariant() => bundles.Where(b => b.Contains('.')).ToArray();

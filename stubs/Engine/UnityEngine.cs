@@ -137,17 +137,17 @@ namespace UnityEngine
             return default;
         }
 
+        /// <summary>Only the cylinder is asked for: its collider is a 1 x 2 x 1 box.</summary>
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             var go = new GameObject(type.ToString());
             go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
-            var box = go.AddComponent<BoxCollider>();
-            if (type == PrimitiveType.Cylinder || type == PrimitiveType.Capsule) box.size = new Vector3(1, 2, 1);
+            go.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
             return go;
         }
     }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Cylinder }
 
     public class Component : Object
     {
@@ -207,7 +207,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => EngineLoop.invokes.Add(new EngineLoop.Timer(this, methodName, Time.time + time, -1));
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             EngineLoop.invokes.Add(new EngineLoop.Timer(this, methodName, Time.time + time, repeatRate));
-        public void CancelInvoke() => EngineLoop.invokes.RemoveAll(t => t.target == this);
     }
 
     public class YieldInstruction { }
@@ -413,7 +412,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -516,7 +514,6 @@ namespace UnityEngine
             SceneManager.Reset();
             Resources.cache.Clear();
             PlayerPrefs.data = null;
-            Shader.globals.Clear();
             QualitySettings.level = 0;
         }
 

@@ -73,6 +73,7 @@ public partial class GameServer
         _keys["AvatarSwitch"] = AvatarSwitch;
         _keys["Lobby"] = Lobby;
         State.Texts["LobbyWaitForMatch"] = "The match starts in";
+        State.Texts["MapName_" + LobbyMap] = LobbyMap;
         foreach (var f in State.Fighters)
         {
             State.Texts["AvatarName_" + f.Name] = char.ToUpper(f.Name[0]) + f.Name.Substring(1);

@@ -55,6 +55,22 @@ public class InputTests
     }
 
     [Fact]
+    public void InTheCharacterWindowADragTurnsTheCharacterAndAPinchZooms()
+    {
+        using var game = new Game().LoggedIn();
+        LobbyUIViews.Open(UISection.Wardrobe);
+        game.Wait(0.5f);
+        const string panel = "UI/Lobby/Views/Wardrobe/Window/TouchPanel";
+        game.Do("down " + panel + " 500 500");
+        game.Do("drag 700 500");
+        game.Do("up");
+        game.Do("pinch " + panel + " 100 300");
+        game.Frames(3);
+        Assert.NotEqual(0, Object.FindObjectOfType<LobbyCharacterController>().transform.eulerAngles.y);
+        Assert.True(Object.FindObjectOfType<IsometricCamera>().zoomPercent < 1);
+    }
+
+    [Fact]
     public void ATypedPressAndASwipeReachTheirListeners()
     {
         using var game = new Game().InDebugScene();
