@@ -356,6 +356,10 @@ public class AwsomeRewiredManager : Singleton<AwsomeRewiredManager>
 
     void Update()
     {
+        Controller lastActive = player.controllers.GetLastActiveController();
+        if (lastActive != null)
+            controllerType = lastActive.type;
+
         if (useDebugRaycast && Input.GetMouseButtonDown(0))
         {
             // Create pointer event

@@ -4,7 +4,8 @@
 // ReInput.InputSourceUpdateEvent, then the delegates). An action's value is the largest (by size)
 // of its mapped controller elements and of the host's typed input.
 // Stand-in only: ReInput.StandIn.Press(actionId) / Release(actionId) / SetAxis(actionId, value)
-// hold the typed input; ReInput.StandIn.Reset() clears all Rewired state (tests).
+// hold the typed input, a pad (the last active controller once used); ReInput.StandIn.Reset()
+// clears all Rewired state (tests).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,7 +14,7 @@ namespace Rewired
 {
     public enum InputActionEventType { ButtonJustPressed, ButtonJustReleased, AxisActive }
     public enum UpdateLoopType { Update }
-    public enum ControllerType { Keyboard, Joystick }
+    public enum ControllerType { Keyboard, Joystick, Custom }
 
     public struct InputActionEventData
     {
@@ -53,7 +54,17 @@ namespace Rewired
         public IEnumerable<ActionElementMap> ButtonMaps { get { return maps.FindAll(m => m.isButton); } }
     }
 
-    public abstract class Controller { }
+    public abstract class Controller
+    {
+        public ControllerType type { get; }
+        internal Controller(ControllerType type) { this.type = type; }
+    }
+
+    /// <summary>The pad whose presses and stick the host types (ReInput.StandIn).</summary>
+    internal class TypedPad : Controller
+    {
+        internal TypedPad() : base(ControllerType.Joystick) { }
+    }
 
     /// <summary>Elements addressed by index: axes 0..3, buttons 0..7 (see ReInput.BuildMap).</summary>
     public class CustomController : Controller
@@ -61,8 +72,10 @@ namespace Rewired
         internal readonly float[] axes = new float[4];
         internal readonly bool[] buttons = new bool[8];
 
-        public void SetAxisValue(int index, float value) { axes[index] = value; }
-        public void SetButtonValue(int index, bool value) { buttons[index] = value; }
+        internal CustomController() : base(ControllerType.Custom) { }
+
+        public void SetAxisValue(int index, float value) { axes[index] = value; if (value != 0) ReInput.lastActive = this; }
+        public void SetButtonValue(int index, bool value) { buttons[index] = value; if (value) ReInput.lastActive = this; }
     }
 
     public class Player
@@ -115,6 +128,9 @@ namespace Rewired
                 return ReInput.controllers.GetController<T>(controllerId);
             }
 
+            /// <summary>The controller that gave input last: the on-screen one or the typed pad; null before any.</summary>
+            public Controller GetLastActiveController() => ReInput.lastActive;
+
             public class MapHelper
             {
                 /// <summary>Only the custom controller's map in the Default category and layout (0, 0) exists.</summary>
@@ -133,6 +149,8 @@ namespace Rewired
         public static readonly ControllerHelper controllers = new ControllerHelper();
 
         internal static CustomController customController = new CustomController();
+        internal static Controller lastActive;
+        static readonly TypedPad pad = new TypedPad();
         internal static readonly ControllerMap customMap = BuildMap();
         static Player player0;
         static readonly Dictionary<int, float> typed = new Dictionary<int, float>();
@@ -200,13 +218,14 @@ namespace Rewired
         /// <summary>Stand-in only: the host's typed input, another source of action values.</summary>
         public static class StandIn
         {
-            public static void Press(int actionId) { typed[actionId] = 1; }
+            public static void Press(int actionId) { typed[actionId] = 1; lastActive = pad; }
             public static void Release(int actionId) { typed.Remove(actionId); }
-            public static void SetAxis(int actionId, float value) { typed[actionId] = value; }
+            public static void SetAxis(int actionId, float value) { typed[actionId] = value; if (value != 0) lastActive = pad; }
 
             public static void Reset()
             {
                 typed.Clear();
+                lastActive = null;
                 player0 = null;
                 customController = new CustomController();
                 InputSourceUpdateEvent = null;

@@ -20,6 +20,21 @@ public class DebugSceneTests
     }
 
     [Fact]
+    public void OnceThePadIsUsedSubmitGoesOnToPickingASlot()
+    {
+        using var game = new Game().InDebugScene();
+        var highlighted = new System.Collections.Generic.List<SlotCategory>();
+        Object.FindObjectOfType<UICardSelectionManager>().OnSlotHighlighted += c => highlighted.Add(c);
+        foreach (var action in new[] { "8", "7", "7" })
+        {
+            game.Do("press " + action);
+            game.Do("release " + action);
+        }
+        Assert.Equal(Rewired.ControllerType.Joystick, AwsomeRewiredManager.Instance.controllerType);
+        Assert.Equal(SlotCategory.Skill1, highlighted.Last());
+    }
+
+    [Fact]
     public void ASearchNarrowsThePlayerList()
     {
         using var game = new Game().InDebugScene();

@@ -19,6 +19,7 @@ public partial class Game : IDisposable
     {
         EngineLoop.Reset();
         Rewired.ReInput.StandIn.Reset();
+        typeof(AwsomeRewiredManager).GetField("_controllerTypeUsed", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Rewired.ControllerType.Keyboard);
         if (!keepPrefs) File.Delete("PlayerPrefs.json");
         foreach (var f in typeof(ComEventSystem).GetFields(BindingFlags.Static | BindingFlags.Public))
             if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
