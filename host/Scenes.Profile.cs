@@ -12,9 +12,7 @@ public static partial class Scenes
 {
     static partial void BuildProfileViews(Transform views)
     {
-        var view = Ui("Profile", views).AddComponent<UIView>();
-        view.section = UISection.Profile;
-        view.closeButton = Button("Close", view.transform, "Close");
+        var view = NewView<UIView>("Profile", views, UISection.Profile);
         var menu = Ui("Menu", view.transform).transform;
         UIOpenableElement[] pages = { ProfileStats(view.transform), ProfileRanking(view.transform), ProfileHistory(view.transform),
             ProfileOverview(view.transform), ProfileAchievements(view.transform), ProfilePortraits(view.transform), ProfileQuests(view.transform) };

@@ -11,9 +11,7 @@ public static partial class Scenes
 {
     static partial void BuildShopViews(Transform views)
     {
-        var view = Ui("Shop", views).AddComponent<UIView>();
-        view.section = UISection.Shop;
-        view.closeButton = Button("Close", view.transform, "Close");
+        var view = NewView<UIView>("Shop", views, UISection.Shop);
         foreach (var c in new[] { ShopCategories.Sets, ShopCategories.Tokens })
         {
             var tab = Ui(c.ToString(), view.transform, typeof(Image)).AddComponent<ShopOpener>();

@@ -31,6 +31,9 @@ public class GameManager : Singleton<GameManager>
 		_master.OnConnected += OnMasterConnected;
 		_master.OnConnectionError += OnMasterLost;
 		_master.OnDisconnected += OnMasterLost;
+		_world = NetworkClientManager.Instance.servers[ServerType.World];
+		_world.OnConnected += OnWorldConnected;
+		_world.OnDisconnected += OnWorldLeft;
 
 		ServerSettings settings = GameData.serverData.masterServerSettings;
 		Logger.Log("Connecting to the master server " + settings);
@@ -124,11 +127,6 @@ public class GameManager : Singleton<GameManager>
 
 	void ConnectWorld(ServerSettings settings)
 	{
-		_world = NetworkClientManager.Instance.servers[ServerType.World];
-		_world.OnConnected -= OnWorldConnected;
-		_world.OnConnected += OnWorldConnected;
-		_world.OnDisconnected -= OnWorldLeft;
-		_world.OnDisconnected += OnWorldLeft;
 		Logger.Log("Connecting to the world server " + settings);
 		_world.Connect(settings.Host, settings.Port);
 	}
@@ -178,7 +176,7 @@ public class GameManager : Singleton<GameManager>
 
 	public void LoginToMasterServer(CredentialsDTO credentials)
 	{
-		NetworkClientManager.Instance.servers[ServerType.Master].uTC.Send("Login", credentials.email, credentials.pass);
+		_master.uTC.Send("Login", credentials.email, credentials.pass);
 	}
 
 	public void Register(CredentialsDTO credentials, CountryDTO country)
