@@ -73,8 +73,20 @@ public class GameManager : Singleton<GameManager>
 		Dispatcher.InvokeAsync(() =>
 		{
 			if (this != null)
-				PopupManager.CheckConnection(_master.Reconnect);
+				PopupManager.CheckConnection(() => StartCoroutine(ReconnectWhenClosed()));
 		});
+	}
+
+	/// <summary>
+	/// OK runs while the popup still fades out; a refusal answered before the fade ends would
+	/// reopen it only for the fade's end to switch it off, so the reconnect waits for that.
+	/// </summary>
+	IEnumerator ReconnectWhenClosed()
+	{
+		InfoPopup popup = PopupManager.Instance.GetPopup<InfoPopup>();
+		while (popup.gameObject.activeSelf)
+			yield return null;
+		_master.Reconnect();
 	}
 
 	void OnInit(ComInitDTO initData)

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.AI (navigation): the ground is flat and all walkable, so SamplePosition
-// gives the point itself; a NavMeshAgent walks its transform straight to its destination at `speed`
+// Stand-in for UnityEngine.AI (navigation): the ground is flat (y = 0) and all walkable, so SamplePosition
+// gives the point below or above the sampled one when that lies within maxDistance, else misses; a NavMeshAgent walks its transform straight to its destination at `speed`
 // on the frame loop (a MonoBehaviour here, so the frame loop updates it).
 namespace UnityEngine.AI
 {
@@ -14,8 +14,8 @@ namespace UnityEngine.AI
 
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition };
-            return true;
+            hit = new NavMeshHit { position = new Vector3(sourcePosition.x, 0, sourcePosition.z) };
+            return Mathf.Abs(sourcePosition.y) <= maxDistance;
         }
     }
 

@@ -83,7 +83,7 @@ public partial class GameServer
                 new Thread(session.Run) { IsBackground = true, Name = "Session " + session }.Start();
             }
         }
-        catch (Exception ex) when (ex is SocketException || ex is ObjectDisposedException) { }
+        catch (Exception ex) when (ex is SocketException || ex is InvalidOperationException) { }
     }
 
     internal void Dispatch(Session session, string key, ArrayList payload)

@@ -39,7 +39,7 @@ public class HttpSide
                     Task.Run(() => Serve(tcp));
                 }
             }
-            catch (Exception ex) when (ex is SocketException || ex is ObjectDisposedException) { }
+            catch (Exception ex) when (ex is SocketException || ex is InvalidOperationException) { }
         }) { IsBackground = true, Name = "HttpSide accept" }.Start();
     }
 

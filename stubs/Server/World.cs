@@ -110,7 +110,7 @@ public partial class GameServer
                 new Thread(() => { session.Run(); lock (State) Leave(session); }) { IsBackground = true, Name = "World " + session }.Start();
             }
         }
-        catch (Exception ex) when (ex is SocketException || ex is ObjectDisposedException) { }
+        catch (Exception ex) when (ex is SocketException || ex is InvalidOperationException) { }
     }
 
     partial void AddWorldKeys()

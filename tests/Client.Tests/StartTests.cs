@@ -28,12 +28,23 @@ public class StartTests
     }
 
     [Fact]
-    public void WithNoServerTheConnectionErrorIsShown()
+    public void WithNoServerTheConnectionErrorIsShownAgainUntilOkFindsTheServer()
     {
         using var game = new Game(withServer: false);
         game.Until(() => game.Find<Talteno.UI.InfoPopup>("Popups/InfoPopup").isOpened);
         Assert.Equal(GameData.TranslateIT("NoInternetConnectionCheckConnectionAndTryAgain"), game.Text("Popups/InfoPopup/Message"));
         Assert.False(GameManager.Inited);
+
+        game.Click("Popups/InfoPopup/OK");
+        game.Wait(1);
+        Assert.True(game.Find("Popups/InfoPopup").activeSelf);
+
+        var settings = ServerConfig.get();
+        game.server.Start(settings.Port, 0, 0);
+        settings.UrlLanguage = "http://127.0.0.1:" + game.server.HttpPort + "/lng";
+        settings.UrlAssetBundles = "http://127.0.0.1:" + game.server.HttpPort + "/AssetBundles/";
+        game.Click("Popups/InfoPopup/OK");
+        game.Until(() => GameManager.Inited && game.Find<LoginPopup>("Popups/LoginPopup").isOpened);
     }
 
     [Fact]
