@@ -237,8 +237,9 @@ public class AwsomeRewiredButton : MonoBehaviour, IPointerDownHandler, IPointerU
         if (Screen.width != origScreenResolution.x || Screen.height != origScreenResolution.y || Screen.orientation != origScreenOrientation)
         {
             // Restart runs first so the stick is back at its old anchored position before that
-            // position is stored as the new origin.
-            Restart();
+            // position is stored as the new origin; before the first origin there is none to go
+            // back to.
+            if (origScreenResolution != Vector2.zero) Restart();
             StoreOrigValues();
         }
 	}

@@ -113,6 +113,8 @@ public class AwsomeUIJoystick : MonoBehaviour , IPointerDownHandler, IPointerUpH
         baseTransform.anchoredPosition = new Vector2((transform.parent.transform as RectTransform).rect.width * 0.5f, (transform.parent.transform as RectTransform).rect.height * 0.5f);
         
         m_currentAxisValues = Vector2.zero;
+        // The next press may come from any finger.
+        currentTouchID = -1;
     }
 
 
@@ -146,7 +148,12 @@ public class AwsomeUIJoystick : MonoBehaviour , IPointerDownHandler, IPointerUpH
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        // Any pointer-up resets the control, whichever pointer lifted.
+        // Only the pointer that holds the stick resets the control.
+        if (eventData.pointerId != currentTouchID)
+        {
+            return;
+        }
+
         ResetControlState();
     }
 }

@@ -70,5 +70,5 @@ public struct CharacterDTO
     }
 
     public override string ToString() =>
-        $"ID: {id} | modelName: {modelName} | skinName: {skinName} | variationName: {variationName} | {prices.ToString()} | requirements {requirements} | status: {charatcerStatus}";
+        $"ID: {id} | modelName: {modelName} | skinName: {skinName} | variationName: {variationName} | {string.Join(", ", prices.ConvertAll(p => p.value + " " + p.type))} | requirements {requirements} | status: {charatcerStatus}";
 }

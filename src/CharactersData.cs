@@ -53,22 +53,24 @@ public class CharactersData : IInitializable
 
 	/// <summary>
 	/// Calls back right away if the avatar is loaded, else after reload. Without a character id,
-	/// the avatar default is used. An unknown model gives null, and the isLoaded check then throws.
+	/// the avatar default is used. An unknown model calls nothing back.
 	/// </summary>
 	public void RequestAvatar(Action<AvatarData, CharacterDTO> callback ,string modelName, CharacterDTO character = default(CharacterDTO))
 	{
 		AvatarData avatar = GetCharacterData(modelName);
 		bool characterIsSet = !string.IsNullOrEmpty(character.id);
 
-		if(callback != null){
+		if(callback != null && avatar != null){
 			if(avatar.isLoaded)
 			callback(avatar, characterIsSet?character:avatar.GetDefaultCharacter());
 			else{
-				// This handler is added per request and never removed, so a later reload calls
-				// older callbacks again.
-				avatar.OnReloaded+=(avatarData)=>{
+				// The handler removes itself, so a later reload does not call this request again.
+				Action<AvatarData> onReloaded = null;
+				onReloaded = (avatarData)=>{
+					avatar.OnReloaded -= onReloaded;
 					callback(avatarData, characterIsSet?character:avatar.GetDefaultCharacter());
 				};
+				avatar.OnReloaded += onReloaded;
 			 	avatar.Reload();
 			}
 		 }

@@ -11,6 +11,11 @@ public class CircleGraphicsCoolDown : AwsomeCoolDownIndicator
         ComEventSystem.OnCoolDown += OnCoolDown;
     }
 
+    void OnDestroy()
+    {
+        ComEventSystem.OnCoolDown -= OnCoolDown;
+    }
+
     private void OnCoolDown(ComCoolDownDTO comCoolDownDTO)
     {
         if (GetButtonID(button.actionID) == comCoolDownDTO.buttonID)

@@ -48,10 +48,6 @@ public class ClearCoursor : MonoBehaviour
                         Singleton<NetworkClientManager>.Instance.SendCommandServer(ServerType.World, m_moveCommand);
                     }                    
                 }
-
-                // Sent every frame the cursor hits the world, even without a click, reusing the
-                // last move target.
-                Singleton<NetworkClientManager>.Instance.SendCommandServer(ServerType.World, m_moveCommand);
             }
         }
     }

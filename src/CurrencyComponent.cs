@@ -15,6 +15,11 @@ public class CurrencyComponent : MonoBehaviour
         OnCurrencyChange(GameData.Currency.cash, GameData.Currency.tokens);
     }
 
+    private void OnDestroy()
+    {
+        GameData.Currency.OnCurrencyAmountChange -= OnCurrencyChange;
+    }
+
     /// <summary>
     /// Shows either cash or tokens depending on the serialized currency, and is also called once in
     /// Start to set the initial value.

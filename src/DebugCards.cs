@@ -36,7 +36,7 @@ public class DebugCards : MonoBehaviour
         var all = slots.Concat(inventories).ToArray();
         foreach (var slot in all) slot.OnCardDrop += (s, card) => s.AssignCard(card);
         selection.Init(all);
-        selection.OnSlotSelectionChoose += (slot, card) => slot.AssignCard(card);
+        selection.OnSlotSelectionChoose += (slot, card) => { if (card != null) slot.AssignCard(card); };
         instructions.SetInputInstructions(UICardSelectionManager.SelectionState.Empty);
     }
 }

@@ -35,14 +35,13 @@ public class DebugMessageThreadData
             }
         }
 
-        // With 14 threads this gives 3, so an exact multiple of the page size reports one extra,
-        // empty page.
-        var lastPage = (m_threads.Count / THREADS_OFFSET) + 1;
+        // With 14 threads this gives 2 and with 15 it gives 3; no threads still give page 1.
+        var lastPage = ((m_threads.Count - 1) / THREADS_OFFSET) + 1;
 
-        int start = (page - 1) * THREADS_OFFSET;
-        // Example: 23 threads, page 4 starts at 21 and takes 23 % 7 = 2; a page starting past the
-        // end makes GetRange throw.
-        int len = (start + THREADS_OFFSET) > m_threads.Count ? m_threads.Count % THREADS_OFFSET : THREADS_OFFSET;
+        int start = Mathf.Min((page - 1) * THREADS_OFFSET, m_threads.Count);
+        // Example: 23 threads, page 4 starts at 21 and takes 23 - 21 = 2; a page past the end is
+        // empty.
+        int len = Mathf.Min(m_threads.Count - start, THREADS_OFFSET);
         // Result layout is [lastPage, page, items], read by index on the caller side.
         var s = new ArrayList();
         s.Add(lastPage);

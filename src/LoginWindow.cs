@@ -11,6 +11,7 @@ public class LoginWindow : UICredentialsWindow {
     public TMP_InputField passwordInput;
     public TextMeshProUGUI alarmLogText;
     public Button loginButton;
+    private Action<string> onLoginError;
     protected override void Init()
     {
         Debug.Log("Poszlo LoginWindow Init()");
@@ -20,7 +21,7 @@ public class LoginWindow : UICredentialsWindow {
         keepLoggedToggle.onValueChanged.AddListener(OnToggleValueChanged);
         loginButton.onClick.AddListener(Login);
 
-        ComEventSystem.OnLoginError += (error) =>  
+        ComEventSystem.OnLoginError += onLoginError = (error) =>  
         {
             this.alarmLogText.text = GameData.TranslateIT(error);
         };
@@ -33,6 +34,7 @@ public class LoginWindow : UICredentialsWindow {
     {
         keepLoggedToggle.onValueChanged.RemoveListener(OnToggleValueChanged);
         loginButton.onClick.RemoveListener(Login);
+        ComEventSystem.OnLoginError -= onLoginError;
         OnBackButton = null;
         CredentialsRequest = null;
         base.OnDestroy();

@@ -8,10 +8,10 @@ public class LookAtCameraBehaviour : MonoBehaviour
 
 	private void Update()
 	{
-		if (!(Camera.current == null))
+		if (!(Camera.main == null))
 		{
 			// The target keeps this object's own height, so it turns only about Y.
-			base.transform.LookAt(new Vector3(Camera.current.transform.position.x, base.transform.position.y, Camera.current.transform.position.z));
+			base.transform.LookAt(new Vector3(Camera.main.transform.position.x, base.transform.position.y, Camera.main.transform.position.z));
 		}
 	}
 }

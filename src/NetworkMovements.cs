@@ -31,8 +31,9 @@ public class TestingStrategy : INetworkMovementStrategy {
 	{
 	    m_latestCorrectPos = position;
 		m_currentReceivedTime = Time.time - m_lastReceivedTime;
-		// Two updates in the same frame give a zero gap, which is kept out of the average.
-		if (m_currentReceivedTime > 0)
+		// Two updates in the same frame give a zero gap, and the first update has no gap before
+		// it; both are kept out of the average.
+		if (m_currentReceivedTime > 0 && m_lastReceivedTime > 0)
 		{
 			m_average.AddData(m_currentReceivedTime);
 		}

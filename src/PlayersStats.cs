@@ -55,9 +55,8 @@ public class PlayersStats : MonoBehaviour {
             isMe = (i == 2 ? true : false);
             ArrayList adjs = new ArrayList();
             adjs.Add("Ninja"); adjs.Add("Rodrigo"); adjs.Add("Wrestler"); adjs.Add("Gangsta");
-            // Random.Range with ints excludes the upper bound, so with Count - 1 the last entry is
-            // never picked.
-            int rr = Random.Range(0, (adjs.Count - 1));
+            // Random.Range with ints excludes the upper bound, so Count lets every entry be picked.
+            int rr = Random.Range(0, adjs.Count);
             string icon = (string)adjs[rr];
             // Points fall and cash drops by fillTest per row, e.g. with fillTest 10 row 3 shows
             // 1007 points and 970 cash.

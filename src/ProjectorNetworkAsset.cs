@@ -26,7 +26,7 @@ public class ProjectorNetworkAsset : NetworkAsset, INetworkObject {
         Logger.Log("ProjectorNetworkAsset ENABLED");
         color = material.GetColor("_MainColor");
         color.a = 0f;
-        material.color = color;
+        material.SetColor("_MainColor", color);
         // Earlier fades on the material are killed first, so a pending fade-out cannot finish
         // later and pool a projector that is visible again.
         Logger.Log("Killed tweens:" + DG.Tweening.ShortcutExtensions.DOKill(material));

@@ -28,6 +28,8 @@ public class RegisterWindow : UICredentialsWindow
 	private FixedElementsScrollView _fixedScrollView;
 	private List<CountryChooseComponent> _countries = new List<CountryChooseComponent>();
 	private CountryDTO _selectedCountryComponent;
+	private Action<ComRegisterDTO> onRegisterSuccess;
+	private Action<string> onRegisterError;
 	
 	void Start() {
 		_fixedScrollView = GetComponentInChildren<FixedElementsScrollView>();
@@ -36,7 +38,7 @@ public class RegisterWindow : UICredentialsWindow
 		alarmLogText.text = "";
 		// On success, the typed email and password are stored as saved credentials before the
 		// window switches to the login state.
-		ComEventSystem.OnRegisterSuccess += delegate(ComRegisterDTO data) {
+		ComEventSystem.OnRegisterSuccess += onRegisterSuccess = delegate(ComRegisterDTO data) {
 			alarmLogText.text = "OK";
 			var credential = new CredentialsDTO
 			{
@@ -52,7 +54,7 @@ public class RegisterWindow : UICredentialsWindow
 			CredentialsController.SetState(CredentialsController.LoginState.Login);
 		};
 		// Server error strings are treated as language keys and are shown translated.
-		ComEventSystem.OnRegisterError += delegate(string error) {
+		ComEventSystem.OnRegisterError += onRegisterError = delegate(string error) {
 			alarmLogText.text = GameData.languageData.GetTextValue(error);
 		};
 	}
@@ -69,6 +71,8 @@ public class RegisterWindow : UICredentialsWindow
 	protected override void OnDestroy()
 	{
 		registerButton.onClick.RemoveAllListeners();
+		ComEventSystem.OnRegisterSuccess -= onRegisterSuccess;
+		ComEventSystem.OnRegisterError -= onRegisterError;
 		base.OnDestroy();
 	}
 

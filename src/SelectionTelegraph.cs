@@ -201,9 +201,8 @@ public class SelectionTelegraph : MonoBehaviour
 
         if (aboveHeadRenderer != null && textureAboveHead != null)
         {
-            // sharedMaterial is written directly, so every renderer using that material gets the
-            // new icon.
-            aboveHeadRenderer.sharedMaterial.mainTexture = textureAboveHead;
+            // The renderer's own material copy, so other markers keep their icons.
+            aboveHeadRenderer.material.mainTexture = textureAboveHead;
         }
     }
 }

@@ -30,8 +30,7 @@ public class ServerConfig : MonoBehaviour
     public string Serv = "MASTER";
 
     /// <summary>
-    /// This is static, so a second Awake, such as a duplicate object, throws on Hashtable.Add with
-    /// the same key.
+    /// This is static, so a second Awake, such as a duplicate object, sets the same keys again.
     /// </summary>
     private static Hashtable Config = new Hashtable();
 
@@ -42,24 +41,24 @@ public class ServerConfig : MonoBehaviour
         _this = this;
 
         //PRODUKCJA
-        Config.Add("MASTER", new ServerSettings());
+        Config["MASTER"] = new ServerSettings();
 
         //LOKALNY SERWER
         string UrlAssetBundles = "http://192.168.1.100/RageSquad/AssetBundles/";
         string UrlLanguage = "http://192.168.1.100/RageSquad/strona/json/?m=lng";
         string UrlConnectionCheck = "http://192.168.1.100/RageSquad/strona/connectioncheck";
-        Config.Add("LOCAL", new ServerSettings()
+        Config["LOCAL"] = new ServerSettings()
         {
             Host = "192.168.1.100",
             UrlAssetBundles = UrlAssetBundles,
             UrlLanguage = UrlLanguage,
             UrlConnectionCheck = UrlConnectionCheck,
-        });
+        };
         // Only the host is overridden here. The URLs keep the ServerSettings defaults.
-        Config.Add("LOCAL MASTER", new ServerSettings()
+        Config["LOCAL MASTER"] = new ServerSettings()
         {
             Host = "192.168.1.100"
-        });
+        };
 
 
     }

@@ -13,10 +13,10 @@ public class SetShopButton : ShopButton
     public Image ItemPrefab;
 
     public void setColors(ArrayList colors) {
-        CleanContent();
         // The template is hidden first so CleanContent skips it and the clones are switched on one
         // by one.
         ItemPrefab.gameObject.SetActive(false);
+        CleanContent();
         foreach(string s in colors){
             var newRow = Instantiate(ItemPrefab, Content);
             Sprite sp = Resources.Load<Sprite>("Images/Characters/"+s);

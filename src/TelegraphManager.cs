@@ -227,7 +227,7 @@ public class TelegraphManager : MonoBehaviour
             m_currentUsedTelegraph.direction = camera.transform.RelativeDirection(direction);
         }
 
-        m_currentUsedTelegraph.transform.position = transform.position;
+        m_currentUsedTelegraph.transform.position = transform.position + telegraphOffset;
     }
 
     /// <summary>

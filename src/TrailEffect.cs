@@ -43,6 +43,11 @@ public class TrailEffect : MonoBehaviour
 		Deactivate();
 	}
 
+	void OnDestroy()
+	{
+		Destroy(_material);
+	}
+
 
 	public void Activate(TrailData data)
 	{

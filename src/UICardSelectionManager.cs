@@ -158,8 +158,8 @@ public class UICardSelectionManager : MonoBehaviour
 	{
 		GetInput();
 
-		// Pad states only advance while a joystick is the active controller. CardPicking has no
-		// per-frame work here.
+		// Pad states only advance while a joystick is the active controller. CardPicking moves
+		// over the cards held under this object.
 		if (AwsomeRewiredManager.Instance.controllerType == ControllerType.Joystick)
         {
 			switch (_selectionState)
@@ -168,6 +168,7 @@ public class UICardSelectionManager : MonoBehaviour
 					EmptyBehaviour();
 					break;
 				case SelectionState.CardPicking:
+					CardPickingBehaviour(GetComponentsInChildren<UICard>());
 					break;
 				case SelectionState.SlotPicking:
 					SlotPickingBehaviourFromPadInput();

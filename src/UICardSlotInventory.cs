@@ -78,7 +78,7 @@ public class UICardSlotInventory : UICardSlot
 		for (int i = 0; i < cards.Length; i++)
 		{
 			UICard card = cards[i];
-			_cardList.Insert(0, card);
+			_cardList.Add(card);
 			card.OnDragStart += RemoveCard;
 			card.OnHighLighted += ScrollToHighlightedCard;
 			
@@ -87,8 +87,9 @@ public class UICardSlotInventory : UICardSlot
 				AddNewGridWindow();
 			}
 
-			// The count check above guarantees that cell i exists.
-			RectTransform rectTransform = scrollRect.content.GetChild(i) as RectTransform;
+			// The cards keep their order after those already held, each in the cell of its place
+			// in the list; the count check above guarantees that cell exists.
+			RectTransform rectTransform = scrollRect.content.GetChild(_cardList.Count - 1) as RectTransform;
 			card.transform.SetParent(rectTransform, true);
 			card.transform.position = rectTransform.position;
 		}
@@ -181,10 +182,10 @@ public class UICardSlotInventory : UICardSlot
     }
 	public void RemoveCard(UICard card)
 	{
-		// Remaining cards move up into lower cells at once. Only the OnHighLighted subscription is
-		// removed.
+		// Remaining cards move up into lower cells at once.
 		_cardList.Remove(card);
 		
+		card.OnDragStart -= RemoveCard;
 		card.OnHighLighted -= ScrollToHighlightedCard;
 		UpdateCards(immidiate: true);
 	}

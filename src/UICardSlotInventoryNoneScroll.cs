@@ -44,6 +44,8 @@ public class UICardSlotInventoryNoneScroll : UICardSlot
 
 	public override void AssignCard(UICard card, bool immidiate = false)
 	{
+		// A full grid takes no more cards.
+		if (_cardList.Count >= transform.childCount) return;
 		// The dropped card takes the list index of the nearest existing card, pushing that card
 		// one cell on. An empty list gives index 0.
 		int index = 0;
@@ -62,12 +64,12 @@ public class UICardSlotInventoryNoneScroll : UICardSlot
         _cardList.Insert(index, card);
 		card.OnDragStart += RemoveCard;
 
-		UpdateCards(false);
+		UpdateCards(immidiate);
 	}
 
 	public override void AssignCard(UICard[] cards, bool immidiate = false)
 	{
-		for (int i = 0; i < cards.Length; i++)
+		for (int i = 0; i < cards.Length && _cardList.Count < transform.childCount; i++)
 		{
 			UICard card = cards[i];
 			_cardList.Add(card);
@@ -117,7 +119,7 @@ public class UICardSlotInventoryNoneScroll : UICardSlot
 		{
 			UICard card = _cardList[i];
 			RectTransform cell = transform.GetChild(i) as RectTransform;
-			card.MoveTo(cell, false, immidiate);
+			card.MoveTo(cell, immidiate: immidiate);
 		}
 	}
 	public void RemoveCard(UICard card)
@@ -126,6 +128,7 @@ public class UICardSlotInventoryNoneScroll : UICardSlot
 		if (_cardList.Contains(card))
 		{
 			_cardList.Remove(card);
+			card.OnDragStart -= RemoveCard;
 			UpdateCards();
 		}
 	}

@@ -19,14 +19,11 @@ public class UICardStars : MonoBehaviour
 		{
 			_stars = value;
 
-			// Only turns stars on. A lower value leaves earlier stars active, and a value above
-			// the star count changes nothing.
-			if (_stars <= uiStarsComponents.Length)
+			// The first _stars stars are on and the rest off; a value above the star count lights
+			// them all.
+			for (int i = 0; i < uiStarsComponents.Length; i++)
 			{
-				for (int i = 0; i < _stars; i++)
-				{
-					uiStarsComponents[i].active = true;
-				}
+				uiStarsComponents[i].active = i < _stars;
 			}
 		}
 	}

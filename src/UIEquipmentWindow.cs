@@ -31,7 +31,7 @@ public class UIEquipmentWindow : UIOpenableElement
             {
                 // Collected once, including inactive ones, so category windows added later are not
                 // seen.
-                _equipCategories = GetComponentsInChildren<UIEquipCategoryWindow>();
+                _equipCategories = GetComponentsInChildren<UIEquipCategoryWindow>(true);
             }
             return _equipCategories;
         }

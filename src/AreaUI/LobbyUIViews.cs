@@ -190,6 +190,12 @@ public class LobbyUIViews : MonoBehaviour
         {
             AwsomeRewiredManager.Instance.Unbind(7, OnClickButton);            
         }
+        // OnEnable subscribes to the volumes again.
+        foreach (var volume in uiVolumes)
+        {
+            volume.OnAreaUITriggerEnter -= OnAreaUITriggerEnter;
+            volume.OnAreaUITriggerExit -= OnAreaUITriggerExit;
+        }
     }
 
     private void SetListeners()
@@ -292,7 +298,7 @@ public class LobbyUIViews : MonoBehaviour
             // Input comes back only after the fade ends, so a half-visible view cannot be clicked.
             m_currentView.canvasGroup.DOFade(1, 0.3f).OnComplete(() =>
             {
-                m_currentView.canvasGroup.interactable = true;
+                if (m_currentView != null) m_currentView.canvasGroup.interactable = true;
             });
 
             if (player!=null && m_currentView.playerDummyTransform!=null)
@@ -325,7 +331,9 @@ public class LobbyUIViews : MonoBehaviour
 
         if (m_currentView!=null)
         {
-            // The open view closes with its animation before the new one is picked.
+            // The open view closes with its animation before the new one is picked; its end no
+            // longer hides the canvas the new view opens on.
+            m_currentView.OnClosed -= OnClosed;
             m_currentView.Close(false); 
         }
 
@@ -340,6 +348,7 @@ public class LobbyUIViews : MonoBehaviour
                 m_currentView = uiViews[i];
                 m_currentView.OnStartOpening += OnOpeningView;
                 m_currentView.OnStartClosing += OnClosingView;
+                m_currentView.OnClosed -= OnClosed;
                 m_currentView.OnClosed += OnClosed;
 
                 m_currentView.Open(false);

@@ -35,6 +35,33 @@ public class DebugSceneTests
     }
 
     [Fact]
+    public void WithThePadTheHighlightedCardGoesIntoTheChosenSlot()
+    {
+        using var game = new Game().InDebugScene();
+        foreach (var line in new[] { "press 8", "release 8", "press 7", "release 7", "stick 1 0", "stick 0 0" }) game.Do(line);
+        var picked = Object.FindObjectsOfType<UICard>().Single(c => c.highlight.activeSelf);
+        foreach (var line in new[] { "press 7", "release 7", "press 7", "release 7" }) game.Do(line);
+        Assert.Equal(game.Find(Equipment + "Skill1/Slot").transform, picked.transform.parent);
+    }
+
+    [Fact]
+    public void TheInventoryKeepsItsOrderAndTheQuickBarTakesNoMoreCardsThanItsCells()
+    {
+        using var game = new Game().InDebugScene();
+        const string inventory = Equipment + "Inventory/Viewport/Content/";
+        string next = game.Find(inventory + "1").transform.GetChild(0).name;
+        for (int i = 0; i < 7; i++)
+        {
+            game.Do("down " + inventory + "0/" + game.Find(inventory + "0").transform.GetChild(0).name + " 0 0");
+            game.Do("drag 40 40");
+            game.Do("up " + Equipment + "QuickBar");
+            game.Frames(30);
+            if (i == 0) Assert.Equal(next, game.Find(inventory + "0").transform.GetChild(0).name);
+        }
+        Assert.Equal(6, game.Find(Equipment + "QuickBar").GetComponentsInChildren<UICard>().Length);
+    }
+
+    [Fact]
     public void ASearchNarrowsThePlayerList()
     {
         using var game = new Game().InDebugScene();

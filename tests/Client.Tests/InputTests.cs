@@ -52,6 +52,9 @@ public class InputTests
         Assert.Equal(new Vector2(0.5f, 0.4f), joystick.axisValues);
         game.Do("up");
         Assert.Equal(Vector2.zero, joystick.axisValues);
+        game.Do("down Controls/Joystick 300 300 1");
+        game.Do("drag 350 340 1");
+        Assert.Equal(new Vector2(0.5f, 0.4f), joystick.axisValues);
     }
 
     [Fact]

@@ -166,6 +166,22 @@ public class LobbyTests
     }
 
     [Fact]
+    public void AnAvatarRequestIsAnsweredOnceAndOneForNoKnownModelNotAtAll()
+    {
+        using var game = LoggedIn(Ann());
+        int calls = 0;
+        GameData.characterData.CleanAvatarData("wrestler");
+        GameData.characterData.RequestAvatar((a, c) => calls++, "");
+        GameData.characterData.RequestAvatar((a, c) => calls++, "wrestler");
+        game.Until(() => calls == 1);
+        GameData.characterData.CleanAvatarData("wrestler");
+        bool again = false;
+        GameData.characterData.RequestAvatar((a, c) => again = true, "wrestler");
+        game.Until(() => again);
+        Assert.Equal(1, calls);
+    }
+
+    [Fact]
     public void WalkingIntoAnAreaAndPressingTheActionButtonOpensItsViewAndClosingGivesTheLobbyBack()
     {
         using var game = LoggedIn(Ann());

@@ -28,6 +28,19 @@ public class StartTests
     }
 
     [Fact]
+    public void APopupCompletesItsOpeningOnceAndWithoutTheFaderLeavesTheBackgroundUncovered()
+    {
+        using var game = new Game();
+        Talteno.UI.PopupManager.Instance.useFader = false;
+        int opened = 0;
+        Talteno.UI.PopupManager.Instance.GetPopup<LoginPopup>().OnOpened += () => opened++;
+        game.Until(() => GameManager.Inited);
+        game.Wait(0.5f);
+        Assert.Equal(1, opened);
+        Assert.False(game.Find<Talteno.UI.Fader>("Popups/Fader").isOpened);
+    }
+
+    [Fact]
     public void WithNoServerTheConnectionErrorIsShownAgainUntilOkFindsTheServer()
     {
         using var game = new Game(withServer: false);

@@ -82,8 +82,8 @@ namespace Talteno.Extensions
                 Vector3 toTransform = colliders[i].transform.position - target.position;
                 float currentFace = Vector3.Dot(toTransform.normalized, target.forward);
                 // The name says 45 degrees, but the shown check accepts anything in front (dot >
-                // 0) that is both more aligned and closer than the current pick.
-                if (currentFace > facing && currentFace > 0 && currentDist < distance)
+                // 0) that is closer than the current pick.
+                if (currentFace > 0 && currentDist < distance)
                 {
                     nearest = colliders[i];
                     distance = currentDist;
@@ -107,14 +107,15 @@ namespace Talteno.Extensions
             {
                 Vector3 toTransform = colliders[i].transform.position - target.position;
                 float currentFace = Vector3.Dot(toTransform.normalized, target.forward);
-                // Only colliders more aligned than every earlier one are considered, so the result
-                // depends on array order.
-                if (currentFace > facing && currentFace > 0.1f)
+                if (currentFace > 0.1f)
                 {
                     float dist = Vector3.Distance(colliders[i].transform.position, target.position);
-                    facingCollider = colliders[i];
-                    facing = currentFace;
-                    // Distance limit of 2 units: a facing collider nearer than that wins,
+                    if (currentFace > facing)
+                    {
+                        facingCollider = colliders[i];
+                        facing = currentFace;
+                    }
+                    // Distance limit of 2 units: the nearest facing collider within it wins,
                     // otherwise the most aligned facing collider is returned.
                     if (dist < distance)
                     {

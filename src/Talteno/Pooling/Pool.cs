@@ -48,6 +48,7 @@ namespace Talteno.Pooling
                         go = GameObject.Instantiate(m_poolObject, m_objectsHolder);
                     }
 
+                    allObjectsList.Add(go);
                     // Every instance is tied back to this pool through its PoolMember so it can
                     // return itself.
                     PoolMember member = go.GetComponent<PoolMember>();
@@ -78,8 +79,6 @@ namespace Talteno.Pooling
                 go.transform.rotation = rotation;
             }
 
-            // allObjectsList grows on every spawn, so a reused object is added again each time.
-            allObjectsList.Add(go);
             go.gameObject.SetActive(true);
             // Returns null if the prefab lacks a T component, even though the object is activated.
             return go.GetComponent<T>();

@@ -70,18 +70,18 @@ namespace Talteno.UI
         {
             for (int i = 0; i < popups.Length; i++)
             {
-                // Every popup drives the shared fader: opening one fades the background in over
-                // 0.3 seconds and closing one fades it out.
+                // With useFader, every popup drives the shared fader: opening one fades the
+                // background in over 0.3 seconds and closing one fades it out.
                 popups[i].OnStartOpening += OnPopupOpening;
                 popups[i].OnStartClosing += OnPopupClosing;
                 // Popups start hidden immediately; this still raises OnStartClosing, so the fader
-                // closes too.
+                // closes too when used.
                 popups[i].Close(true);
             }
         }
         private void OnPopupOpening()
         {
-            if (fader != null)
+            if (useFader && fader != null)
             {
                 fader.Open(0.3f);
             }
@@ -89,7 +89,7 @@ namespace Talteno.UI
 
         private void OnPopupClosing()
         {
-            if (fader != null)
+            if (useFader && fader != null)
             {
                 fader.Close(false);
             }
@@ -124,8 +124,8 @@ namespace Talteno.UI
             {
                 for (int i = 0; i < popups.Length; i++)
                 {
-                    // Immediate close still raises OnStartClosing, so the fader starts an animated
-                    // close for each popup.
+                    // Immediate close still raises OnStartClosing, so a used fader starts an
+                    // animated close for each popup.
                     popups[i].Close(true);
                 }
             }

@@ -11,10 +11,10 @@ namespace Talteno.UI
 
         protected override void AnimateIn(Action onComplete)
         {
-            base.AnimateIn(onComplete);
+            base.AnimateIn(null);
 
-            // The base call made the popup fully visible and already invoked onComplete; alpha is
-            // reset here so the fade starts from zero.
+            // The base call made the popup fully visible and interactable; alpha is reset here so
+            // the fade starts from zero, and onComplete runs once the fade ends.
             canvasGroup.alpha = 0;
             gameObject.SetActive(true);
 
